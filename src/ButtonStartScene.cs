@@ -29,6 +29,12 @@ public class ButtonStartScene : MonoBehaviour
 	{
         if (Input.GetKey(KeyCode.Escape))
             Application.Quit();
+        // Untouched on the title until demoTime, the game plays one of the exercises as a demo.
+        if (!P.demo && Time.time > demoTime)
+        {
+            P.demo = true;
+            Initiate.Fade(new[] { "SceneZG", "SceneMedi", "SceneGong" }[Random.Range(0, 3)], Color.white, P.fadeSpeed);
+        }
 	}
 
 	public void OnStartGame()

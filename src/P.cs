@@ -5,7 +5,7 @@ public class P : MonoBehaviour
     /// <summary>
     /// Indices into level; level holds five entries, so an index of 5 or more is out of range.
     /// </summary>
-    public static int SWEEP = 0, ZG = 1, GONG = 2, MEDI = 3, KINHIN = 4;
+    public const int SWEEP = 0, ZG = 1, GONG = 2, MEDI = 3, KINHIN = 4;
     public static bool demo;
     public static int[] level;
     public static int scene, lastScene, success, successAll; public static float successBit;

@@ -1,0 +1,139 @@
+// Stand-in for the Dialogue System library: the types the game's scripts use, a database of
+// conversations that the host registers, and what runs a conversation line by line.
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Events;
+
+namespace PixelCrushers.DialogueSystem
+{
+    /// <summary>One line; the conversant speaks it unless byActor is set. onExecute runs when it shows.</summary>
+    public class DialogueEntry
+    {
+        public string text = string.Empty;
+        public bool byActor;
+        public UnityEvent onExecute = new UnityEvent();
+    }
+
+    public class Conversation
+    {
+        public string title;
+        public List<DialogueEntry> dialogueEntries = new List<DialogueEntry>();
+    }
+
+    /// <summary>The conversations the game knows, by title.</summary>
+    public static class DialogueDatabase
+    {
+        static readonly Dictionary<string, Conversation> conversations = new Dictionary<string, Conversation>();
+        public static void Add(Conversation c) => conversations[c.title] = c;
+        public static Conversation GetConversation(string title) =>
+            title != null && conversations.TryGetValue(title, out var c) ? c : null;
+    }
+
+    public class CharacterInfo
+    {
+        public Transform transform;
+        public string Name => transform ? transform.name : string.Empty;
+    }
+
+    public class FormattedText
+    {
+        public string text = string.Empty;
+    }
+
+    public class Subtitle
+    {
+        public CharacterInfo speakerInfo, listenerInfo;
+        public FormattedText formattedText;
+        public DialogueEntry dialogueEntry;
+    }
+
+    public class Usable : MonoBehaviour { }
+
+    public static class DialogueManager
+    {
+        /// <summary>Game seconds each line stays.</summary>
+        public static float lineSeconds = 2f;
+
+        public static bool StartConversation(string title, Transform actor, Transform conversant)
+        {
+            var conversation = DialogueDatabase.GetConversation(title);
+            if (conversation == null)
+            {
+                Debug.LogWarning("Dialogue System: Conversation '" + title + "' not found in database.");
+                return false;
+            }
+            var run = conversant.gameObject.AddComponent<ActiveConversation>();
+            run.Begin(conversation, actor, conversant);
+            return true;
+        }
+    }
+
+    /// <summary>Runs one conversation: OnConversationStart, each line as OnConversationLine with its
+    /// event, then OnConversationEnd, sent to the actor and the conversant.</summary>
+    public class ActiveConversation : MonoBehaviour
+    {
+        Conversation conversation;
+        Transform actor, conversant;
+        int line = -1;
+        float next;
+
+        internal void Begin(Conversation c, Transform a, Transform b)
+        {
+            conversation = c; actor = a; conversant = b;
+            Tell("OnConversationStart", actor);
+            Show();
+        }
+
+        void Tell(string message, object arg)
+        {
+            actor.gameObject.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
+            if (conversant.gameObject != actor.gameObject) conversant.gameObject.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
+        }
+
+        void Show()
+        {
+            line++;
+            next = Time.time + DialogueManager.lineSeconds;
+            if (line >= conversation.dialogueEntries.Count)
+            {
+                Tell("OnConversationEnd", actor);
+                Destroy(this);
+                return;
+            }
+            var entry = conversation.dialogueEntries[line];
+            Tell("OnConversationLine", new Subtitle
+            {
+                speakerInfo = new CharacterInfo { transform = entry.byActor ? actor : conversant },
+                listenerInfo = new CharacterInfo { transform = entry.byActor ? conversant : actor },
+                formattedText = new FormattedText { text = entry.text },
+                dialogueEntry = entry
+            });
+            entry.onExecute.Invoke();
+        }
+
+        void Update()
+        {
+            if (Time.time >= next) Show();
+        }
+    }
+
+    /// <summary>Starts its conversation when enabled.</summary>
+    public class ConversationTrigger : MonoBehaviour
+    {
+        public string conversation;
+        public Transform actor, conversant;
+        void OnEnable() => DialogueManager.StartConversation(conversation, actor ? actor : transform, conversant ? conversant : transform);
+    }
+
+    /// <summary>A behaviour that scripts enable and disable; enabled, it starts the conversation it names, if any.</summary>
+    public class DialogueSystemTrigger : MonoBehaviour
+    {
+        public string conversation;
+        public Transform actor, conversant;
+        void OnEnable()
+        {
+            if (!string.IsNullOrEmpty(conversation))
+                DialogueManager.StartConversation(conversation, actor ? actor : transform, conversant ? conversant : transform);
+        }
+    }
+}

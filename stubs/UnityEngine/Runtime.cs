@@ -1,0 +1,232 @@
+// Stand-in for the Unity engine: time, input, logging, saved preferences, the application,
+// screenshots, the cursor, the screen, scene loading and immediate-mode GUI buttons.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        /// <summary>The fixed length of every frame.</summary>
+        public const float step = 0.02f;
+        public static float time { get; private set; }
+        public static float deltaTime { get; private set; }
+        public static float unscaledDeltaTime => deltaTime;
+        public static float fixedDeltaTime => step;
+        public static float timeScale = 1f;
+        public static int frameCount { get; private set; }
+        internal static void Advance() { frameCount++; deltaTime = step; time = frameCount * step; }
+        internal static void Reset() { frameCount = 0; time = 0; deltaTime = 0; }
+    }
+
+    public enum KeyCode
+    {
+        None, Backspace, Tab, Return, Escape, Space, Delete,
+        Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        UpArrow, DownArrow, RightArrow, LeftArrow,
+        F1, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
+        RightShift, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt,
+        Mouse0, Mouse1, Mouse2
+    }
+
+    /// <summary>Answers from a state that the host sets before each frame; Down and Up hold for one frame.</summary>
+    public static class Input
+    {
+        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        static float scroll;
+        public static Vector3 mousePosition { get; private set; }
+
+        public static void SetKey(KeyCode key, bool pressed)
+        {
+            if (pressed && held.Add(key)) down.Add(key);
+            else if (!pressed && held.Remove(key)) up.Add(key);
+        }
+        public static void SetMouse(float x, float y) => mousePosition = new Vector3(x, y, 0);
+        public static void SetScroll(float d) => scroll = d;
+        internal static void EndFrame() { down.Clear(); up.Clear(); scroll = 0; }
+        internal static void Reset() { held.Clear(); EndFrame(); mousePosition = Vector3.zero; }
+
+        /// <summary>Unity's key names: "a", "space", "left shift", "up", "f2", ...</summary>
+        public static KeyCode Parse(string name)
+        {
+            string n = name.Trim().ToLowerInvariant();
+            switch (n)
+            {
+                case "up": return KeyCode.UpArrow;
+                case "down": return KeyCode.DownArrow;
+                case "left": return KeyCode.LeftArrow;
+                case "right": return KeyCode.RightArrow;
+                case "enter": return KeyCode.Return;
+                case "left ctrl": return KeyCode.LeftControl;
+                case "right ctrl": return KeyCode.RightControl;
+            }
+            if (n.Length == 1 && char.IsDigit(n[0])) return KeyCode.Alpha0 + (n[0] - '0');
+            if (Enum.TryParse(n.Replace(" ", ""), true, out KeyCode k)) return k;
+            throw new ArgumentException("Input Key named: " + name + " is unknown");
+        }
+
+        public static bool GetKey(KeyCode k) => held.Contains(k);
+        public static bool GetKeyDown(KeyCode k) => down.Contains(k);
+        public static bool GetKeyUp(KeyCode k) => up.Contains(k);
+        public static bool GetKey(string name) => GetKey(Parse(name));
+        public static bool GetKeyDown(string name) => GetKeyDown(Parse(name));
+        public static bool GetKeyUp(string name) => GetKeyUp(Parse(name));
+        public static bool GetMouseButton(int b) => GetKey(KeyCode.Mouse0 + b);
+        public static bool GetMouseButtonDown(int b) => GetKeyDown(KeyCode.Mouse0 + b);
+        public static bool GetMouseButtonUp(int b) => GetKeyUp(KeyCode.Mouse0 + b);
+        public static bool anyKey => held.Count > 0;
+        public static bool anyKeyDown => down.Count > 0;
+        public static float GetAxis(string axis) => axis == "Mouse ScrollWheel" ? scroll : 0f;
+    }
+
+    public static class Debug
+    {
+        public static void Log(object message) => EngineLoop.Output(message?.ToString() ?? "Null");
+        public static void LogWarning(object message) => EngineLoop.Output("Warning: " + message);
+        public static void LogError(object message) => EngineLoop.Output("Error: " + message);
+    }
+
+    /// <summary>Kept in PlayerPrefs.txt in the folder the game runs in, one "key type value" a line.</summary>
+    public static class PlayerPrefs
+    {
+        const string File = "PlayerPrefs.txt";
+        static Dictionary<string, (char type, string value)> values;
+
+        static Dictionary<string, (char, string)> Values()
+        {
+            if (values != null) return values;
+            values = new Dictionary<string, (char, string)>();
+            if (System.IO.File.Exists(File))
+                foreach (var line in System.IO.File.ReadAllLines(File))
+                {
+                    var p = line.Split('\t');
+                    if (p.Length == 3) values[p[0]] = (p[1][0], p[2]);
+                }
+            return values;
+        }
+
+        internal static void Forget() => values = null;
+        static T Get<T>(string key, T fallback, char type, Func<string, T> parse) =>
+            Values().TryGetValue(key, out var v) && v.Item1 == type ? parse(v.Item2) : fallback;
+        static void Set(string key, char type, string value) { Values()[key] = (type, value); Save(); }
+
+        public static int GetInt(string key, int defaultValue = 0) => Get(key, defaultValue, 'i', s => int.Parse(s, CultureInfo.InvariantCulture));
+        public static float GetFloat(string key, float defaultValue = 0) => Get(key, defaultValue, 'f', s => float.Parse(s, CultureInfo.InvariantCulture));
+        public static string GetString(string key, string defaultValue = "") => Get(key, defaultValue, 's', s => s);
+        public static void SetInt(string key, int value) => Set(key, 'i', value.ToString(CultureInfo.InvariantCulture));
+        public static void SetFloat(string key, float value) => Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture));
+        public static void SetString(string key, string value) => Set(key, 's', value);
+        public static bool HasKey(string key) => Values().ContainsKey(key);
+        public static void DeleteAll() { Values().Clear(); Save(); }
+
+        public static void Save()
+        {
+            if (values == null) return;
+            System.IO.File.WriteAllLines(File, values.Select(kv => kv.Key + "\t" + kv.Value.type + "\t" + kv.Value.value));
+        }
+    }
+
+    public enum RuntimePlatform { WindowsPlayer, OSXPlayer, LinuxPlayer, WebGLPlayer, Android, IPhonePlayer, WindowsEditor }
+
+    public static class Application
+    {
+        /// <summary>A desktop player, not WebGL.</summary>
+        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+        public static bool isPlaying => true;
+        /// <summary>Files that ship with the game, copied beside the build.</summary>
+        public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
+        public static string persistentDataPath => Directory.GetCurrentDirectory();
+        /// <summary>Ends the player after this frame.</summary>
+        public static void Quit() => EngineLoop.QuitRequested = true;
+    }
+
+    /// <summary>Nothing is rendered, so a screenshot is a blank white PNG of the screen's size.</summary>
+    public static class ScreenCapture
+    {
+        public static void CaptureScreenshot(string filename)
+        {
+            int w = Screen.width, h = Screen.height;
+            var raw = new byte[(w * 3 + 1) * h];
+            for (int i = 0; i < raw.Length; i++) raw[i] = (byte)(i % (w * 3 + 1) == 0 ? 0 : 255);
+            var zipped = new MemoryStream();
+            using (var z = new ZLibStream(zipped, CompressionLevel.Optimal, true)) z.Write(raw, 0, raw.Length);
+            using var f = System.IO.File.Create(filename);
+            f.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
+            var ihdr = new MemoryStream();
+            ihdr.Write(BigEndian(w)); ihdr.Write(BigEndian(h)); ihdr.Write(new byte[] { 8, 2, 0, 0, 0 });
+            Chunk(f, "IHDR", ihdr.ToArray());
+            Chunk(f, "IDAT", zipped.ToArray());
+            Chunk(f, "IEND", new byte[0]);
+        }
+
+        static byte[] BigEndian(int v) => new[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v };
+
+        static void Chunk(Stream s, string type, byte[] data)
+        {
+            s.Write(BigEndian(data.Length));
+            var body = System.Text.Encoding.ASCII.GetBytes(type).Concat(data).ToArray();
+            s.Write(body);
+            uint crc = 0xFFFFFFFF;
+            foreach (byte b in body)
+            {
+                crc ^= b;
+                for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
+            }
+            s.Write(BigEndian((int)~crc));
+        }
+    }
+
+    public enum CursorMode { Auto, ForceSoftware }
+    public enum CursorLockMode { None, Locked, Confined }
+
+    public static class Cursor
+    {
+        public static bool visible = true;
+        public static CursorLockMode lockState;
+        /// <summary>The texture last set; null is the system cursor.</summary>
+        public static Texture2D texture { get; private set; }
+        public static void SetCursor(Texture2D tex, Vector2 hotspot, CursorMode mode) => texture = tex;
+        internal static void Reset() { visible = true; texture = null; }
+    }
+
+    public static class Screen
+    {
+        public static int width => 1280;
+        public static int height => 720;
+    }
+
+    public class YieldInstruction { }
+    public class WaitForSeconds : YieldInstruction
+    {
+        public float seconds;
+        public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+
+    /// <summary>Immediate-mode buttons: one answers true in the OnGUI of the frame the host clicks its label.</summary>
+    public static class GUI
+    {
+        public static bool Button(Rect position, string text)
+        {
+            if (EngineLoop.guiClick != text || EngineLoop.guiClicked) return false;
+            EngineLoop.guiClicked = true;
+            return true;
+        }
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode { Single, Additive }
+
+    public static class SceneManager
+    {
+        /// <summary>Asked for now, done at the end of the frame.</summary>
+        public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => EngineLoop.QueueLoad(sceneName, mode);
+        public static int sceneCount => EngineLoop.loadedScenes.Count;
+    }
+}
