@@ -39,7 +39,7 @@ namespace UnityEngine
         {
             foreach (var g in objects) g.destroyed = true;
             objects.Clear(); loads.Clear(); pendingAwake.Clear(); toDestroy.Clear(); loadedScenes.Clear();
-            building = 0; sceneBuilt = null; QuitRequested = Ended = false; guiClick = null;
+            building = 0; sceneBuilt = null; QuitRequested = Ended = false; guiClick = null; SceneLoaded = null;
             Time.Reset(); Input.Reset(); Physics.Reset(); PlayerPrefs.Forget(); Cursor.Reset();
         }
 
