@@ -129,8 +129,6 @@ public class MediLevels : MonoBehaviour
         // L skips the session: it ends play and jumps straight to the wait-then-leave steps below.
         if (mediControl.play && Input.GetKeyUp("l"))
         {
-            if (persist) P.level[P.MEDI] += 1;
-
             mediControl.play = false; mediMov.readyState = true; mediMov.readyTrigger = false;
         }
 

@@ -147,7 +147,7 @@ public class MediTests
         MedM.concentration = 1;
         g.Do("press L", "wait 1.5");
         Assert.Equal(0, P.success);
-        Assert.Equal(4, P.level[P.MEDI]); // L and the leave step each add one
+        Assert.Equal(3, P.level[P.MEDI]);
         Assert.True(g.Printed("SceneMasterDialogue"));
 
         g = new Game("SceneMedi").Do("wait 11");
