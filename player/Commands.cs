@@ -113,7 +113,8 @@ namespace Player
             foreach (var c in g.GetComponents<Component>())
             {
                 var type = c.GetType();
-                var parts = type.GetFields(BindingFlags.Instance | BindingFlags.Public)
+                var statics = type.Namespace == null ? BindingFlags.Static : BindingFlags.Default;
+                var parts = type.GetFields(BindingFlags.Instance | statics | BindingFlags.Public).Where(f => !f.IsLiteral)
                     .Select(f => f.Name + "=" + Format(f.GetValue(c))).ToList();
                 if (c is Transform t)
                     parts = new[] { "position=" + t.position, "eulerAngles=" + t.eulerAngles, "localPosition=" + t.localPosition,
