@@ -35,7 +35,6 @@ public class SweepLevels : MonoBehaviour
     /// </summary>
     public void LevelBreak()
     {
-        if (!play) return;
         if (persist) P.level[P.SWEEP]++;
         play = false;
         wait = Time.time + 2;
