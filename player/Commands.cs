@@ -132,6 +132,7 @@ namespace Player
 
         static string Format(object v)
         {
+            if (v is Material mat) return mat.name + " " + mat.color;
             if (v is UnityEngine.Object o) return o ? o.name : "null";
             if (v is string s) return "\"" + s.Replace("\n", "\\n") + "\"";
             if (v is float f) return f.ToString("0.###", CultureInfo.InvariantCulture);

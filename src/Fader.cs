@@ -4,7 +4,8 @@ using UnityEngine.SceneManagement;
 /// <summary>
 /// Made by Initiate.Fade: once start is set it fades in toward fadeColor at fadeDamp per second,
 /// loads fadeScene when fully faded in, fades out again and destroys itself. It is kept over the
-/// load. Only one Fader fades in at a time; one made meanwhile is dropped.
+/// load. Only one Fader fades in at a time, and one to the scene another Fader has loaded is
+/// dropped while that one fades out.
 /// </summary>
 public class Fader : MonoBehaviour
 {
@@ -23,7 +24,7 @@ public class Fader : MonoBehaviour
 	void Start ()
 	{
 		foreach (Fader other in FindObjectsOfType<Fader> ()) {
-			if (other != this && other.start && !other.isFadeIn && other.alpha > 0) {
+			if (other != this && other.start && (!other.isFadeIn && other.alpha > 0 || other.fadeScene == fadeScene)) {
 				Destroy (gameObject);
 				start = false;
 				return;

@@ -196,6 +196,8 @@ public class GongLevels : MonoBehaviour
                 {
                     Initiate.Fade("SceneMasterDialogue", P.fadeColor, P.fadeSpeed);
                 }
+                // Pushed ahead so the success is counted and the fade asked for once.
+                wait = 100 + Time.time;
             }
         }
     }

@@ -69,8 +69,8 @@ public class GongTests
         Assert.Equal(0, P.success);
         g.Do("wait 0.2");
         Assert.Equal(1, P.success);
-        Assert.True(P.successAll > 0);
         g.Do("wait 1.3");
+        Assert.Equal(1, P.successAll);
         Assert.True(g.Printed("SceneMasterDialogue"));
     }
 
