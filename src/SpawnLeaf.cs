@@ -2,25 +2,25 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Shows one leaf object for each leaf in MTG.stats[MTG.LEAVES], scattered around this object.
+/// Shows one leaf object, a blank placeholder under this object, for each whole leaf in
+/// MTG.stats[MTG.LEAVES].
 /// </summary>
 public class SpawnLeaf : MonoBehaviour
 {
-    public Transform leaf;
-    public float radius = 2f;
-    public List<Transform> leaves = new List<Transform>();
+    List<GameObject> leaves = new List<GameObject>();
 
     public void UpdateLeaves()
     {
         int count = (int)MTG.stats[MTG.LEAVES];
         while (leaves.Count < count)
         {
-            Vector3 pos = transform.position + new Vector3(Random.Range(-radius, radius), 0f, Random.Range(-radius, radius));
-            leaves.Add(Instantiate(leaf, pos, Quaternion.Euler(0f, Random.Range(0f, 360f), 0f)));
+            GameObject leaf = new GameObject("leaf");
+            leaf.transform.SetParent(transform, false);
+            leaves.Add(leaf);
         }
-        while (leaves.Count > count)
+        while (leaves.Count > count && leaves.Count > 0)
         {
-            Destroy(leaves[leaves.Count - 1].gameObject);
+            Destroy(leaves[leaves.Count - 1]);
             leaves.RemoveAt(leaves.Count - 1);
         }
     }

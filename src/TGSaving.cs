@@ -207,7 +207,7 @@ public class TGSaving : MonoBehaviour
                 if (MTG.stats[i] < 0)
                 {
                     MTG.stats[i] += minSinc * 3;
-                    if (MTG.stats[MTG.absent - 2] > 0) { MTG.absent = 0; tGStats.ExecuteAbsent(); for (int n = 0; n < 3; n++) { if (MTG.stats[n] < 0) { MTG.stats[n] = 0; } } }
+                    if (MTG.absent > 1 && MTG.stats[MTG.absent - 2] > 0) { MTG.absent = 0; tGStats.ExecuteAbsent(); for (int n = 0; n < 3; n++) { if (MTG.stats[n] < 0) { MTG.stats[n] = 0; } } }
 
                 }
 
