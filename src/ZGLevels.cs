@@ -57,6 +57,7 @@ public class ZGLevels : MonoBehaviour {
 			P.success = 0;
 			level = P.level [P.ZG];
 		}
+		if (P.level == null) P.level = new int [5];
 	
 		switch (level) {
 		case 0:

@@ -1,0 +1,206 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class GardenTests
+{
+    /// <summary>Points the pointer at a world point.</summary>
+    static string At(float x, float z, float y = 0)
+    {
+        var p = Camera.main.WorldToScreenPoint(new Vector3(x, y, z));
+        return FormattableString.Invariant($"mouse {p.x} {p.y}");
+    }
+
+    /// <summary>Holds mouse0 while the pointer moves in steps of 0.05 from (x, z0) to (x, z1).</summary>
+    static void Stroke(Game g, float x, float z0, float z1)
+    {
+        g.Do(At(x, z0), "wait 0.5", "down mouse0");
+        for (float z = z0; z <= z1; z += 0.05f) g.Do(At(x, z), "wait 0.04");
+        g.Do("up mouse0");
+    }
+
+    static float Height(Game g, float x, float z)
+    {
+        var sand = g.Get<MeshDeformer>("Sand");
+        var l = sand.transform.InverseTransformPoint(new Vector3(x, 0, z));
+        return sand.Vertix.OrderBy(v => (v.x - l.x) * (v.x - l.x) + (v.y - l.y) * (v.y - l.y)).First().z;
+    }
+
+    static int Raised(Game g) => g.Get<MeshDeformer>("Sand").Vertix.Count(v => Math.Abs(v.z) * 10000 > 6);
+
+    static void ClickMaster(Game g) => g.Do(At(0, 2.6f, 1), "press mouse0");
+
+    [Fact]
+    public void RakeFollowsThePointerAndPressesAlternateFurrows()
+    {
+        var g = new Game("SceneZG");
+        g.Do("press DownArrow"); // level 0 starts with the rake turned over
+        Stroke(g, 0, -1, -0.4f);
+        var monk = g.Find("Monk").transform.position;
+        Assert.True(Vector3.Distance(monk, new Vector3(0, 0, -0.4f)) < 0.25f, monk.ToString());
+        Assert.True(g.Get<AudioSource>("Monk").isPlaying);
+        Assert.True(Height(g, 0, -0.7f) < -0.001f);
+        Assert.True(Height(g, 0.1f, -0.7f) > 0.001f);
+        Assert.True(Height(g, -0.1f, -0.7f) > 0.001f);
+        Assert.True(Height(g, 0.2f, -0.7f) < -0.001f);
+        Assert.Equal(0, Height(g, 0.6f, -0.7f));
+    }
+
+    [Fact]
+    public void ControlModesTurnTheRakeByWheelKeysOrPointer()
+    {
+        var g = new Game("SceneZG");
+        var monk = g.Find("Monk").transform;
+        g.Do("scroll 1");
+        Assert.Equal(1.8f, monk.eulerAngles.y, 2);
+        g.Do("hold LeftArrow 0.5");
+        Assert.Equal(316.8f, monk.eulerAngles.y, 1);
+        g.Do("click ButtonControl");
+        Assert.Equal("Control:\nSimple", g.Get<UnityEngine.UI.Text>("ButtonControl").text);
+        for (float x = 0.05f; x <= 0.6f; x += 0.05f) g.Do(At(x, -1), "wait 0.04");
+        Assert.InRange(monk.eulerAngles.y, 80, 100);
+        g.Do("down mouse1");
+        for (float z = -0.95f; z <= -0.5f; z += 0.05f) g.Do(At(0.6f, z), "wait 0.04");
+        g.Do("up mouse1");
+        Assert.InRange(monk.eulerAngles.y, 80, 100);
+        for (float z = -0.45f; z <= 0; z += 0.05f) g.Do(At(0.6f, z), "wait 0.04");
+        Assert.True(monk.eulerAngles.y < 30 || monk.eulerAngles.y > 330, monk.eulerAngles.ToString());
+    }
+
+    [Fact]
+    public void FlippedRakeSmoothsSliderSetsTinesDeleteFlattens()
+    {
+        var g = new Game("SceneZG");
+        var rake = g.Get<RakeInput>("Monk");
+        g.Do(At(0, -1), "click ButtonRake", "hold mouse0 0.2");
+        Assert.False(rake.flippedRake);
+        Assert.True(Height(g, 0, -1) < -0.001f);
+        g.Do("press mouse2", "hold mouse0 0.2");
+        Assert.True(rake.flippedRake);
+        Assert.Equal(0, Height(g, 0, -1));
+        Assert.Equal(0, Height(g, 0.1f, -1));
+        g.Do("set UISlider 6");
+        Assert.Equal(11, rake.spikes);
+        Assert.All(rake.spikeBoltsL.Concat(rake.spikeBoltsR), b => Assert.True(b.activeSelf));
+        Assert.Equal(0.85f, rake.rakeCollider.size.x);
+        g.Do("set UISlider 1");
+        Assert.Equal(1, rake.spikes);
+        Assert.All(rake.spikeBoltsL.Concat(rake.spikeBoltsR), b => Assert.False(b.activeSelf));
+        g.Do("click ButtonRake", "hold mouse0 0.2");
+        Assert.True(Height(g, 0, -1) < -0.001f);
+        Assert.Equal(0, Height(g, 0.1f, -1));
+        g.Do("press Delete");
+        Assert.Equal(0, Raised(g));
+    }
+
+    [Fact]
+    public void F2WritesTheHeightsAndF3Evaluates()
+    {
+        var g = new Game("SceneZG");
+        g.Do("press DownArrow", At(0, -1), "hold mouse0 0.1", "down F2", "up F2");
+        var message = g.Get<UnityEngine.UI.Text>("Message");
+        Assert.Equal("Saving 32761 Mesh Heights to file ...", message.text);
+        g.Do("wait 0.02");
+        Assert.False(message.enabled);
+        var rows = File.ReadAllLines(Directory.GetFiles(g.Folder, "VertexHeights-*.txt").Single());
+        Assert.Equal(181, rows.Length);
+        Assert.All(rows, r => Assert.Equal(181, r.Split(' ').Length));
+        g.Do("press F3");
+        Assert.True(g.Printed("Starting Graph") && g.Printed("Vertical: "), string.Join("\n", g.Lines));
+    }
+
+    [Fact]
+    public void MasterJudgesTheGardenOncePerTenSecondsAndPassLoadsTheMaster()
+    {
+        var g = new Game("SceneZG");
+        var rake = g.Get<RakeInput>("Monk");
+        g.Do("press DownArrow");
+        Stroke(g, 0, -1, 0.5f);
+        ClickMaster(g);
+        Assert.True(g.Printed("Eval. zeros: "), string.Join("\n", g.Lines));
+        Assert.True(g.Get<MeshDeformer>("Sand").zeros < 32500);
+        Assert.True(rake.play);
+        g.Do("press Delete");
+        ClickMaster(g);
+        Assert.Equal(1, g.Count("Eval. zeros: "));
+        g.Do("wait 10");
+        ClickMaster(g);
+        Assert.True(g.Get<MeshDeformer>("Sand").zeros > 32500);
+        Assert.False(rake.play);
+        Assert.Equal(1, P.level[P.ZG]);
+        g.Do("wait 2.5");
+        Assert.False(g.Printed("SceneMasterDialogue"));
+        g.Do("wait 2");
+        Assert.True(g.Printed("SceneMasterDialogue"), string.Join("\n", g.Lines));
+    }
+
+    [Fact]
+    public void GoalAndHelpShowPadHidesBreakButtonEndsTheRound()
+    {
+        var g = new Game("SceneZG");
+        Assert.Equal("Erase Stone Garden, then ask Master", g.Get<UnityEngine.UI.Text>("LevelText").text);
+        Assert.Equal("rake", g.Get<UnityEngine.UI.Text>("MouseButton0").text);
+        Assert.True(g.Get<UnityEngine.UI.Image>("MouseLine0").enabled);
+        Assert.False(g.Get<UnityEngine.UI.Image>("MouseLine1").enabled);
+        g.Do("wait 29");
+        Assert.True(g.Find("HelpPad").activeSelf);
+        g.Do("wait 2");
+        Assert.False(g.Find("HelpPad").activeSelf);
+        g.Do("click ButtonBreak", "wait 59");
+        Assert.True(g.Printed("ButtonBreak is not interactable"));
+        Assert.True(g.Get<RakeInput>("Monk").play);
+        g.Do("wait 1", "click ButtonBreak");
+        Assert.False(g.Get<RakeInput>("Monk").play);
+        Assert.False(g.Find("ButtonBreak").activeSelf);
+        g.Do("wait 3.5");
+        Assert.True(g.Printed("SceneMasterDialogue"));
+    }
+
+    [Fact]
+    public void RoundEndsAtTwoMinutesOrOnLAndEscapeLeavesToTheTitle()
+    {
+        var g = new Game("SceneZG");
+        g.Do("wait 119.9");
+        Assert.True(g.Get<RakeInput>("Monk").play);
+        g.Do("wait 0.2");
+        Assert.False(g.Get<RakeInput>("Monk").play);
+        g = new Game("SceneZG");
+        g.Do("press L");
+        Assert.False(g.Get<RakeInput>("Monk").play);
+        // Escape fades to the title and, in a built player, also quits.
+        g.Do("down Escape");
+        Assert.Equal("SceneTitle", g.Get<Fader>("Fader").fadeScene);
+        Assert.True(EngineLoop.Ended);
+    }
+
+    /// <summary>From the title with P: level 2 passes on horizontal lines and saves the garden; the
+    /// next round (level 4) reads it back and fails it for the same lines.</summary>
+    [Fact]
+    public void LineLevelsJudgeDirectionsAndTheSavedGardenComesBack()
+    {
+        var g = new Game("SceneTitle");
+        P.level[P.ZG] = 2;
+        g.Do("click ButtonGarden", "wait 2", At(0, -1), "hold mouse0 0.1");
+        var sand = g.Get<MeshDeformer>("Sand");
+        for (int i = 0; i < sand.Vertix.Length; i++) sand.Vertix[i].z = (i / 181 / 3) % 2 == 0 ? 0.01f : -0.01f;
+        ClickMaster(g);
+        Assert.True(sand.h > 3000 && sand.v < 3000, sand.h + " " + sand.v);
+        Assert.Equal(3, P.level[P.ZG]);
+        Assert.Equal(1, P.successAll);
+        g.Do("wait 3.1");
+        Assert.True(File.Exists(Path.Combine(g.Folder, "saving180")));
+
+        g = new Game("SceneTitle", g.Folder);
+        P.level[P.ZG] = 4;
+        g.Do("click ButtonGarden", "wait 2");
+        Assert.True(g.Printed("Garden read from saving180"));
+        Assert.Equal(-0.01f, g.Get<MeshDeformer>("Sand").Vertix[181 * 3].z);
+        g.Do(At(0, -1), "hold mouse0 0.1");
+        ClickMaster(g);
+        Assert.True(g.Printed("Eval. zeros: "));
+        Assert.Equal(4, P.level[P.ZG]);
+        Assert.True(g.Get<RakeInput>("Monk").play);
+    }
+}
