@@ -53,7 +53,7 @@ public class GardenTests
     {
         var g = new Game("SceneZG");
         var monk = g.Find("Monk").transform;
-        g.Do("scroll 1");
+        g.Do(At(0, -1), "scroll 1");
         Assert.Equal(1.8f, monk.eulerAngles.y, 2);
         g.Do("hold LeftArrow 0.5");
         Assert.Equal(316.8f, monk.eulerAngles.y, 1);
@@ -202,5 +202,176 @@ public class GardenTests
         Assert.True(g.Printed("Eval. zeros: "));
         Assert.Equal(4, P.level[P.ZG]);
         Assert.True(g.Get<RakeInput>("Monk").play);
+    }
+
+    static Material Mat(Game g, string name) => g.Get<MeshRenderer>(name).material;
+
+    [Fact]
+    public void SpaceOrButtonStoneSwitchesBetweenRakingAndStones()
+    {
+        var g = new Game("SceneZG");
+        var stone = g.Get<Rigidbody>("Stone0");
+        g.Do("wait 0.1");
+        Assert.Equal(0, Height(g, -1.05f, 0.85f)); // frozen stones do not press the sand
+        g.Do("click ButtonStone");
+        Assert.Equal("Rake", g.Get<UnityEngine.UI.Text>("ButtonStone").text);
+        Assert.Equal(M.STONE, M.state);
+        Assert.False(g.Find("Rake").activeSelf);
+        Assert.False(stone.isKinematic);
+        g.Do("click ButtonStone");
+        Assert.Equal("Move\nStones", g.Get<UnityEngine.UI.Text>("ButtonStone").text);
+        Assert.True(g.Find("Rake").activeSelf);
+        Assert.True(stone.isKinematic);
+        g.Do("press Space");
+        Assert.Equal(M.STONE, M.state);
+    }
+
+    [Fact]
+    public void MonkLightsCarriesTurnsAndDropsAStoneThatPressesTheSand()
+    {
+        var g = new Game("SceneZG");
+        var stone = g.Find("Stone2").transform;
+        var figure = g.Get<Figure>("Monk");
+        g.Do(At(0, -1), "wait 0.3", "press Space", At(-0.8f, -1, 0.25f), "wait 1");
+        Assert.Equal(stone, figure.stoneTouched);
+        Assert.Equal("StoneLit", Mat(g, "Stone2").name);
+        g.Do("press Space");
+        Assert.Equal(g.Find("Monk").transform, stone.parent);
+        Assert.False(g.Get<BoxCollider>("Stone2").enabled);
+        g.Do("press LeftAlt", "press mouse1");
+        Assert.Equal(45, Quaternion.Angle(Quaternion.identity, stone.localRotation * Quaternion.Inverse(Quaternion.Euler(45, 0, 0))), 1);
+        int Near() => g.Get<MeshDeformer>("Sand").Vertix.Count(v => Math.Abs(v.z) > 0.001f && Math.Abs(v.x + 0.2f) < 0.4f && Math.Abs(v.y - 0.1f) < 0.4f);
+        g.Do(At(-0.2f, -0.6f), "wait 1");
+        Assert.Equal(0, Near());
+        g.Do("press mouse0", "wait 1");
+        Assert.Null(stone.parent);
+        Assert.Equal("Stone", Mat(g, "Stone2").name);
+        Assert.InRange(stone.position.y, 0.12f, 0.25f);
+        Assert.True(Near() > 0);
+        stone.position = new Vector3(stone.position.x, -0.3f, stone.position.z);
+        g.Do("wait 0.02");
+        Assert.Equal(0, stone.position.y);
+        g.Do(At(-0.8f, 0.6f), "wait 0.6", At(-1.1f, 0.9f, 0.25f), "wait 1");
+        Assert.Equal("StoneLit", Mat(g, "Stone0").name);
+        g.Do(At(-0.4f, 0.2f), "wait 0.5");
+        Assert.Equal("StoneLit", Mat(g, "Stone0").name);
+        g.Do("press LeftControl", "wait 0.2");
+        Assert.Null(figure.stoneTouched);
+        Assert.Equal("Stone", Mat(g, "Stone0").name);
+        Assert.False(g.Get<Rigidbody>("Stone0").isKinematic);
+    }
+
+    [Fact]
+    public void DogWanders()
+    {
+        var g = new Game("SceneZG", null, 2);
+        g.Find("DharmaKit").SetActive(true);
+        var dog = g.Get<DharmaKit>("DharmaKit");
+        var seen = new System.Collections.Generic.HashSet<int>();
+        Vector3 start = dog.transform.position; Quaternion turn = dog.transform.rotation;
+        for (int f = 0; f < 1300; f++) { g.Do("wait 0.02"); seen.Add(dog.state); }
+        Assert.Superset(new System.Collections.Generic.HashSet<int> { 1, 3, 6, 11 }, seen);
+        Assert.True(Vector3.Distance(start, dog.transform.position) > 0.3f);
+        Assert.NotEqual(turn, dog.transform.rotation);
+        Assert.True(dog.grounded);
+    }
+
+    [Fact]
+    public void DogTurnsAtObstaclesDigsAfterPoopingAndIsLiftedAndRunsOff()
+    {
+        var g = new Game("SceneZG", null, 5);
+        var dogObj = g.Find("DharmaKit");
+        dogObj.SetActive(true);
+        var dog = dogObj.GetComponent<DharmaKit>();
+        g.Do("wait 1.1");
+        Assert.NotNull(g.Find("Poop(Clone)"));
+        g.Do("wait 3");
+        Assert.Equal(14, dog.state);
+        dog.transform.position = new Vector3(3, 0, 1.2f);
+        g.Do("wait 0.02");
+        Assert.True(g.Printed("with Obstacle"));
+        Assert.Equal(6, dog.state);
+
+        g = new Game("SceneZG", null, 3);
+        g.Find("DharmaKit").SetActive(true);
+        dog = g.Get<DharmaKit>("DharmaKit");
+        var monk = g.Find("Monk").transform;
+        g.Do(At(2.2f, 0.5f), "wait 0.8", "press Space", "down mouse1", At(3, 0.5f));
+        // mouse1 must come up in the frame the monk first touches the dog
+        while (monk.position.x + 0.205f < 3 - 0.125f) g.Do("wait 0.02");
+        g.Do("up mouse1");
+        Assert.Equal(monk, dog.transform.parent);
+        Assert.True(dog.carried);
+        Assert.False(dog.grounded);
+        g.Do("press mouse0", "wait 1");
+        Assert.Equal(16, dog.state);
+        Assert.True(dog.grounded);
+    }
+
+    [Fact]
+    public void Button01CyclesMaterialsAndButton02ShowsOneGardenAtATime()
+    {
+        var g = new Game("SceneZG");
+        var names = new System.Collections.Generic.List<string>();
+        for (int i = 0; i < 4; i++) { g.Do("click Button01"); names.Add(Mat(g, "Sand").name); }
+        Assert.Equal(new[] { "Sand0", "Sand1", "Sand2", "Sand0" }, names);
+        foreach (int shown in new[] { 1, 0, 1 })
+        {
+            g.Do("click Button02");
+            Assert.True(g.Find("Garden" + shown).activeSelf && g.Find("Bounds" + shown).activeSelf);
+            Assert.False(g.Find("Garden" + (1 - shown)).activeSelf || g.Find("Bounds" + (1 - shown)).activeSelf);
+        }
+    }
+
+    [Fact]
+    public void CameraButtonsTurnAndMoveTheRigAndStepItsPresets()
+    {
+        var g = new Game("SceneZG");
+        Transform dolly = g.Find("CameraDolly").transform, joint = g.Find("CameraJoint").transform, pole = g.Find("CameraPole").transform;
+        g.Do(At(0, 0), "press DownArrow");
+        int raised = Raised(g);
+        g.Do("uidown ButtonRotL", "hold mouse0 1");
+        Assert.Equal(308, dolly.eulerAngles.y, 0);
+        Assert.Equal(raised, Raised(g));
+        g.Do("uiup ButtonRotL", "hold mouse0 0.1");
+        Assert.True(Raised(g) > raised);
+        g.Do("uidown ButtonRotAnU", "wait 1", "uiup ButtonRotAnU");
+        Assert.Equal(308, dolly.eulerAngles.y, 0);
+        Assert.Equal(-6.6f, pole.localPosition.z, 1);
+        g.Do("uidown ButtonRotHgD", "wait 1", "uiup ButtonRotHgD");
+        Assert.Equal(8.2f, joint.localPosition.y, 1);
+        g.Do("click ButtonRotateU", "click ButtonRotateU");
+        Assert.Equal(2, M.camRotation);
+        Assert.Equal(-8.7f, pole.localPosition.z, 2);
+        Assert.Equal(1.3f, joint.localPosition.y, 2);
+        g.Do("click ButtonRotateD", "click ButtonRotateD", "click ButtonRotateD");
+        Assert.Equal(0, M.camRotation);
+        Assert.Equal(10, joint.localPosition.y, 2);
+        g.Do("click ButtonRotReset");
+        Assert.Equal(Quaternion.identity, dolly.rotation);
+        Assert.Equal(-7.64f, pole.localPosition.z, 2);
+        Assert.Equal(7.22f, joint.localPosition.y, 2);
+    }
+
+    [Fact]
+    public void TogglesSwitchButtonsHelpShadowsAndSound()
+    {
+        var g = new Game("SceneZG");
+        string[] gui = { "UISlider", "ButtonRotL", "ButtonRotR", "ButtonRotateU", "ButtonRotateD", "ButtonStone", "ButtonRotReset" };
+        g.Do("click ToggleGUI");
+        Assert.All(gui, n => Assert.False(g.Find(n).activeSelf));
+        g.Do("click ToggleGUI");
+        Assert.All(gui, n => Assert.True(g.Find(n).activeSelf));
+        g.Do("click ToggleGfx");
+        Assert.All(g.Get<ToggleGfx>("ToggleGfx").l, l => Assert.Equal(LightShadows.None, l.shadows));
+        g.Do("click ToggleGfx", "click ToggleSound");
+        Assert.All(g.Get<ToggleGfx>("ToggleGfx").l, l => Assert.Equal(LightShadows.Soft, l.shadows));
+        Assert.True(g.Printed("You have clicked the Sound toggle!"));
+        g.Do("click ToggleHelp");
+        Assert.False(g.Get<UnityEngine.UI.Text>("Help").enabled || g.Get<UnityEngine.UI.Text>("Title").enabled);
+        Assert.All(new[] { "Fps", "ToggleGfx", "Panel", "Button01", "ButtonControl", "ButtonScene" }, n => Assert.False(g.Find(n).activeSelf));
+        g.Do("click ToggleHelp", "click ButtonControl", "click ToggleHelp");
+        Assert.True(g.Get<UnityEngine.UI.Text>("Help").enabled);
+        Assert.True(g.Get<UnityEngine.UI.Text>("HelpS").enabled);
     }
 }

@@ -1,6 +1,9 @@
-// The sand garden: the sand, the monk with the rake, the master, the level and its buttons.
+// The sand garden: the sand, the monk with the rake, the stones, the dog, the master, the level
+// and its buttons.
+using System;
 using PixelCrushers.DialogueSystem;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 namespace Player
@@ -32,6 +35,7 @@ namespace Player
             // On layer 2 (Ignore Raycast) so the pointer's ray passes through the monk.
             var monk = Obj("Monk", null, 0, 0.07f, -1);
             monk.layer = 2;
+            Box(monk, 0.4f, 1.7f, 0.4f, 0.85f);
             var rakeObj = Obj("Rake", monk.transform);
             rakeObj.transform.localScale = new Vector3(2, 2, 2);
             var rake = monk.AddComponent<RakeInput>();
@@ -64,8 +68,22 @@ namespace Player
             var figure = monk.AddComponent<Figure>();
             figure.figure = figureObj.transform;
             figure.rake = rakeObj.transform;
-            figure.stones = new Transform[0];
             figure.stoneLit = Mat("StoneLit");
+            // The stones stand on the sand at the four spots of the level-0 garden; frozen while raking.
+            var spots = new[] { new Vector3(-1.1f, 0, 0.9f), new Vector3(0.9f, 0, 1.1f), new Vector3(-0.8f, 0, -1.0f), new Vector3(1.2f, 0, -0.7f) };
+            figure.stones = new Transform[spots.Length];
+            for (int i = 0; i < spots.Length; i++)
+            {
+                var stone = Obj("Stone" + i, null, spots[i].x, 0.125f, spots[i].z);
+                stone.tag = "Stone";
+                stone.AddComponent<Rigidbody>().isKinematic = true;
+                Box(stone, 0.3f, 0.25f, 0.3f);
+                stone.AddComponent<MeshRenderer>().material = Mat("Stone");
+                stone.AddComponent<StoneMove>().Monk = monk.transform;
+                var depress = stone.AddComponent<Depress>();
+                depress.FLOAT_CLAMP_RADIUS = 0.12f; depress.FORCE_FACTOR = 0.004f; depress.MAX_DEPTH = 0.01f;
+                figure.stones[i] = stone.transform;
+            }
 
             var levels = Add<ZGLevels>("ZGLevels");
             levels.monk = monk.transform;
@@ -78,8 +96,25 @@ namespace Player
             levels.mouseLines = UIImages("MouseLine", 3);
             levels.levelText = UIText("LevelText");
             levels.foot = new[] { Add<Footstep>("FootL", figureObj.transform), Add<Footstep>("FootR", figureObj.transform) };
-            levels.dharmaKit = Obj("DharmaKit");
-            levels.dharmaKit.SetActive(false);
+            // The ground around the sand (layer 9, where the dog's doings count), just below the
+            // sand's top, and a low wall on layer 10 that the dog turns away from.
+            var ground = Obj("Ground", null, 0, -0.101f, 0);
+            ground.layer = 9;
+            Box(ground, 14, 0.2f, 14);
+            var wall = Obj("Obstacle", null, 3, 0, 1.5f);
+            wall.layer = 10;
+            Box(wall, 1.5f, 0.6f, 0.2f, 0.3f);
+            var dog = Obj("DharmaKit", null, 3, 0, 0.5f);
+            dog.tag = "Animal";
+            dog.AddComponent<Animator>();
+            dog.AddComponent<Rigidbody>();
+            Box(dog, 0.25f, 0.3f, 0.5f, 0.15f);
+            var kit = dog.AddComponent<DharmaKit>();
+            kit.home = Obj("DogHome", null, 3, 0, 0.5f).transform;
+            kit.ass = Obj("DogAss", dog.transform, 0, 0.15f, -0.25f).transform;
+            kit.poop = EngineLoop.Prefab(Obj("Poop")).transform;
+            dog.SetActive(false);
+            levels.dharmaKit = dog;
 
             var breakButton = UIButton("ButtonBreak");
             var buttonBreak = breakButton.gameObject.AddComponent<ButtonBreak>();
@@ -108,6 +143,104 @@ namespace Player
             var uiSlider = slider.gameObject.AddComponent<UISlider>();
             uiSlider.slider = slider;
             slider.onValueChanged.AddListener(v => uiSlider.OnValueChanged());
+
+            var stoneButton = UIButton("ButtonStone");
+            var buttonStone = stoneButton.gameObject.AddComponent<ButtonStone>();
+            buttonStone.text = stoneButton.gameObject.AddComponent<Text>();
+            buttonStone.text.text = "Move\nStones";
+            buttonStone.monk = monk;
+            stoneButton.onClick.AddListener(buttonStone.OnClick);
+
+            var button01 = UIButton("Button01");
+            var cycle = button01.gameObject.AddComponent<Button01>();
+            cycle.plane = new[] { sand.plane };
+            cycle.material = new[] { Mat("Sand0"), Mat("Sand1"), Mat("Sand2") };
+            button01.onClick.AddListener(cycle.OnClick);
+
+            var button02 = UIButton("Button02");
+            var gardens = button02.gameObject.AddComponent<Button02>();
+            gardens.garden = new[] { Obj("Garden0"), Obj("Garden1") };
+            gardens.bounds = new[] { Obj("Bounds0"), Obj("Bounds1") };
+            gardens.garden[1].SetActive(false);
+            gardens.bounds[1].SetActive(false);
+            gardens.nr = 1;
+            button02.onClick.AddListener(gardens.OnClick);
+
+            var colorButton = UIButton("ButtonColor");
+            colorButton.gameObject.AddComponent<ButtonColor>().monkHead = Obj("MonkHead", figureObj.transform, 0, 1.6f, 0);
+            var reset = UIButton("ButtonReset").gameObject.AddComponent<ButtonReset>();
+            reset.count = UIText("ResetCount");
+            reset.shockwave = Add<ParticleSystem>("Shockwave");
+            reset.andAgain = Clip("and again");
+            reset.GetComponent<Button>().onClick.AddListener(reset.OnClick);
+
+            // The camera buttons set M for CamMove in the camera scene: held ones take pointer down
+            // and up, the others are clicked.
+            var rotL = UIButton("ButtonRotL").gameObject; rotL.AddComponent<ButtonRotL>();
+            var rotR = UIButton("ButtonRotR");
+            rotR.onClick.AddListener(rotR.gameObject.AddComponent<ButtonRotR>().OnClick);
+            var angleU = UIButton("ButtonRotAnU").gameObject; angleU.AddComponent<ButtonRotAnU>();
+            var angleD = UIButton("ButtonRotAnD").gameObject; angleD.AddComponent<ButtonRotAnD>();
+            var heightU = UIButton("ButtonRotHgU").gameObject; heightU.AddComponent<ButtonRotHgU>();
+            var heightD = UIButton("ButtonRotHgD").gameObject; heightD.AddComponent<ButtonRotHgD>();
+            var rotateU = UIButton("ButtonRotateU");
+            rotateU.onClick.AddListener(rotateU.gameObject.AddComponent<ButtonRotateU>().OnClick);
+            var rotateD = UIButton("ButtonRotateD");
+            rotateD.onClick.AddListener(rotateD.gameObject.AddComponent<ButtonRotateD>().OnClick);
+            var rotReset = UIButton("ButtonRotReset");
+            var rotResetScript = rotReset.gameObject.AddComponent<ButtonRotReset>();
+            rotReset.onClick.AddListener(rotResetScript.OnClick);
+            // The dolly is in the camera scene, which ZGLevels loads as this scene wakes, so it is
+            // wired as soon as that scene is built.
+            Action<string, LoadSceneMode> wireDolly = null;
+            wireDolly = (name, mode) =>
+            {
+                if (name != "Japanese Temple Scene Camera") return;
+                EngineLoop.SceneLoaded -= wireDolly;
+                rotResetScript.camDolly = GameObject.Find("CameraDolly").transform;
+            };
+            EngineLoop.SceneLoaded += wireDolly;
+
+            var guiToggle = new GameObject("ToggleGUI", typeof(RectTransform)).AddComponent<Toggle>();
+            guiToggle.isOn = true;
+            var gui = guiToggle.gameObject.AddComponent<ToggleGUI>();
+            gui.onToggle = true;
+            gui.button02 = button02.gameObject; gui.slider = slider.gameObject;
+            gui.ButRotL = rotL; gui.ButRotR = rotR.gameObject;
+            gui.ButRotAngleU = angleU; gui.ButRotAngleD = angleD; gui.ButRotHeightU = heightU; gui.ButRotHeightD = heightD;
+            gui.ButtonRotationU = rotateU.gameObject; gui.ButtonRotationD = rotateD.gameObject;
+            gui.ButtonStone = stoneButton.gameObject; gui.ButRotReset = rotReset.gameObject;
+            guiToggle.onValueChanged.AddListener(on => gui.OnValueChanged());
+
+            var gfxToggle = new GameObject("ToggleGfx", typeof(RectTransform)).AddComponent<Toggle>();
+            gfxToggle.isOn = true;
+            var gfx = gfxToggle.gameObject.AddComponent<ToggleGfx>();
+            gfx.l = new[] { Add<Light>("Sun"), Add<Light>("Lamp") };
+            foreach (var light in gfx.l) light.shadows = LightShadows.Soft;
+            gfxToggle.onValueChanged.AddListener(on => gfx.OnValueChanged());
+
+            var soundToggle = new GameObject("ToggleSound", typeof(RectTransform)).AddComponent<Toggle>();
+            soundToggle.isOn = true;
+            var sound = soundToggle.gameObject.AddComponent<ToggleSound>();
+            soundToggle.onValueChanged.AddListener(on => sound.OnValueChanged());
+
+            var helpToggle = new GameObject("ToggleHelp", typeof(RectTransform)).AddComponent<Toggle>();
+            helpToggle.isOn = true;
+            var toggleHelp = helpToggle.gameObject.AddComponent<ToggleHelp>();
+            toggleHelp.onToggle = true;
+            toggleHelp.help = help; toggleHelp.help2 = help2; toggleHelp.helpS = helpS; toggleHelp.helpS2 = helpS2;
+            helpS.enabled = helpS2.enabled = false;
+            toggleHelp.title = UIText("Title");
+            toggleHelp.titleSdw = UIText("TitleShadow");
+            toggleHelp.Fps = UIText("Fps").gameObject;
+            toggleHelp.Fx = soundToggle.gameObject;
+            toggleHelp.Gfx = gfxToggle.gameObject;
+            toggleHelp.Col = colorButton.gameObject;
+            toggleHelp.Panel = UIImage("Panel").gameObject;
+            toggleHelp.button01 = button01.gameObject;
+            toggleHelp.buttonControl = controlButton.gameObject;
+            toggleHelp.buttonScene = UIButton("ButtonScene").gameObject;
+            helpToggle.onValueChanged.AddListener(on => toggleHelp.OnValueChanged());
         }
     }
 }

@@ -182,7 +182,8 @@ namespace UnityEngine
                 {
                     Collider a = live[i], b = live[j];
                     Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-                    if ((ra == null && rb == null) || ra == rb) continue;
+                    // As in Unity, only a pair with a body that is not kinematic gets collision messages.
+                    if (ra == rb || !((ra && !ra.isKinematic) || (rb && !rb.isKinematic))) continue;
                     Box ba = a.GetBox(), bb = b.GetBox();
                     if (!ba.Overlaps(bb, Touch)) continue;
                     var pair = (a, b);
