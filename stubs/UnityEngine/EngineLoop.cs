@@ -87,9 +87,11 @@ namespace UnityEngine
             if (QuitRequested) End();
         }
 
-        /// <summary>Closes the game as a quit does: OnApplicationQuit, then OnDisable to every script.</summary>
+        /// <summary>Closes the game as a quit does: OnApplicationQuit, then OnDisable to every script.
+        /// A game always shows its first frame before it can close.</summary>
         public static void End()
         {
+            if (!Ended && Time.frameCount == 0) Frame();
             if (Ended) return;
             foreach (var m in Behaviours()) if (m.awoken) Call(m, "OnApplicationQuit", null, false);
             foreach (var m in Behaviours()) if (m.awoken && m.enabled) Call(m, "OnDisable", null, false);
