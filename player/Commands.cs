@@ -98,7 +98,6 @@ namespace Player
             if (down) foreach (var c in g.GetComponents<IPointerDownHandler>()) { c.OnPointerDown(data); any = true; }
             if (up) foreach (var c in g.GetComponents<IPointerUpHandler>()) { c.OnPointerUp(data); any = true; }
             if (!click) { if (!any) throw new ArgumentException(name + " takes no pointer events"); return; }
-            foreach (var c in g.GetComponents<IPointerClickHandler>()) { c.OnPointerClick(data); any = true; }
             var button = g.GetComponent<Button>();
             var toggle = g.GetComponent<Toggle>();
             if (button && button.isActiveAndEnabled && button.interactable) { button.onClick.Invoke(); any = true; }

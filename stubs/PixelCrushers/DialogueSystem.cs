@@ -6,11 +6,10 @@ using UnityEngine.Events;
 
 namespace PixelCrushers.DialogueSystem
 {
-    /// <summary>One line; the conversant speaks it unless byActor is set. onExecute runs when it shows.</summary>
+    /// <summary>One line, spoken by the conversant; onExecute runs when it shows.</summary>
     public class DialogueEntry
     {
         public string text = string.Empty;
-        public bool byActor;
         public UnityEvent onExecute = new UnityEvent();
     }
 
@@ -32,7 +31,6 @@ namespace PixelCrushers.DialogueSystem
     public class CharacterInfo
     {
         public Transform transform;
-        public string Name => transform ? transform.name : string.Empty;
     }
 
     public class FormattedText
@@ -42,9 +40,8 @@ namespace PixelCrushers.DialogueSystem
 
     public class Subtitle
     {
-        public CharacterInfo speakerInfo, listenerInfo;
+        public CharacterInfo speakerInfo;
         public FormattedText formattedText;
-        public DialogueEntry dialogueEntry;
     }
 
     public class Usable : MonoBehaviour { }
@@ -103,10 +100,8 @@ namespace PixelCrushers.DialogueSystem
             var entry = conversation.dialogueEntries[line];
             Tell("OnConversationLine", new Subtitle
             {
-                speakerInfo = new CharacterInfo { transform = entry.byActor ? actor : conversant },
-                listenerInfo = new CharacterInfo { transform = entry.byActor ? conversant : actor },
-                formattedText = new FormattedText { text = entry.text },
-                dialogueEntry = entry
+                speakerInfo = new CharacterInfo { transform = conversant },
+                formattedText = new FormattedText { text = entry.text }
             });
             entry.onExecute.Invoke();
         }

@@ -31,8 +31,6 @@ namespace UnityEngine
         internal static bool guiClicked;
 
         public static void RegisterScene(string name, Action builder) => builders[name] = builder;
-        public static bool HasScene(string name) => builders.ContainsKey(name);
-        public static IEnumerable<string> LoadedScenes => loadedScenes;
 
         /// <summary>Forgets every object, scene, input and the clock, for a new run in the same process.</summary>
         public static void Reset()

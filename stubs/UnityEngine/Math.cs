@@ -23,9 +23,7 @@ namespace UnityEngine
         public static Vector3 up => new Vector3(0, 1, 0);
         public static Vector3 down => new Vector3(0, -1, 0);
         public static Vector3 forward => new Vector3(0, 0, 1);
-        public static Vector3 back => new Vector3(0, 0, -1);
         public static Vector3 right => new Vector3(1, 0, 0);
-        public static Vector3 left => new Vector3(-1, 0, 0);
 
         public void Set(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
@@ -135,7 +133,6 @@ namespace UnityEngine
                 }
                 return new Vector3(Wrap(ex * Mathf.Rad2Deg), Wrap(ey * Mathf.Rad2Deg), Wrap(ez * Mathf.Rad2Deg));
             }
-            set { this = Euler(value); }
         }
 
         static float Wrap(float a) { a %= 360f; if (a < 0) a += 360f; if (a >= 359.9999f) a = 0; return a + 0f; }
@@ -232,7 +229,6 @@ namespace UnityEngine
         public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
         public static float Clamp01(float v) => Clamp(v, 0f, 1f);
         public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
-        public static float Sqrt(float f) => (float)Math.Sqrt(f);
         public static float Min(float a, float b) => a < b ? a : b;
         public static float Max(float a, float b) => a > b ? a : b;
     }
@@ -246,6 +242,5 @@ namespace UnityEngine
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
         /// <summary>Any number from min to max, both included.</summary>
         public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
-        public static float value => (float)rng.NextDouble();
     }
 }

@@ -74,7 +74,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool loop, playOnAwake;
+        public bool loop;
         float until, oneShotUntil;
         public bool isPlaying => (loop && until > 0) || Time.time < until || Time.time < oneShotUntil;
         public void Play() { if (clip) until = Time.time + clip.length; }
@@ -102,13 +102,11 @@ namespace UnityEngine
         public Color color = Color.white;
         public Shader shader;
         public Material(Shader shader) { this.shader = shader; name = shader?.name ?? string.Empty; }
-        public Material(Material source) { shader = source.shader; color = source.color; name = source.name; }
     }
 
     public class Renderer : Behaviour
     {
         public Material material;
-        public Material sharedMaterial { get => material; set => material = value; }
     }
 
     public class MeshRenderer : Renderer { }
@@ -132,8 +130,6 @@ namespace UnityEngine
     public class Light : Behaviour
     {
         public LightShadows shadows;
-        public float intensity = 1f;
-        public Color color = Color.white;
     }
 
     public class Mesh : Object
@@ -142,15 +138,12 @@ namespace UnityEngine
         /// <summary>A copy each way, as in Unity.</summary>
         public Vector3[] vertices { get => (Vector3[])points.Clone(); set => points = (Vector3[])value.Clone(); }
         public int vertexCount => points.Length;
-        public int[] triangles = new int[0];
         public void RecalculateNormals() { }
-        public void RecalculateBounds() { }
     }
 
     public class MeshFilter : Component
     {
         public Mesh mesh;
-        public Mesh sharedMesh { get => mesh; set => mesh = value; }
     }
 
     public struct Keyframe

@@ -101,8 +101,6 @@ namespace UnityEngine
 
         public static GameObject Find(string name) =>
             EngineLoop.Objects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-        public static GameObject FindWithTag(string tag) =>
-            EngineLoop.Objects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
 
         /// <summary>Calls the method of that name on every script of this object, private ones too.</summary>
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
@@ -113,7 +111,6 @@ namespace UnityEngine
             if (!found && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver on " + name + "!");
         }
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
     }
 
     public class Component : Object
@@ -149,10 +146,7 @@ namespace UnityEngine
         public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
     }
 
-    public class MonoBehaviour : Behaviour
-    {
-        public static void print(object message) => Debug.Log(message);
-    }
+    public class MonoBehaviour : Behaviour { }
 
     public class ScriptableObject : Object
     {
@@ -162,8 +156,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class)]
     public class CreateAssetMenuAttribute : Attribute
     {
-        public string fileName, menuName;
-        public int order;
+        public string fileName;
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -185,8 +178,6 @@ namespace UnityEngine
         public Transform parent { get => parentTransform; set => SetParent(value); }
         public Transform root => parentTransform == null ? this : parentTransform.root;
         public int childCount => children.Count;
-        public Transform GetChild(int i) => children[i];
-        public Transform Find(string n) => children.FirstOrDefault(c => c.name == n);
 
         public Vector3 position
         {
@@ -217,7 +208,6 @@ namespace UnityEngine
             return new Vector3(Div(v.x, localScale.x), Div(v.y, localScale.y), Div(v.z, localScale.z));
         }
         static float Div(float a, float b) => Math.Abs(b) < 1e-9f ? 0 : a / b;
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
 
         public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
         public void Translate(Vector3 t, Space space = Space.Self) => position += space == Space.Self ? rotation * t : t;
@@ -254,8 +244,5 @@ namespace UnityEngine
         }
     }
 
-    public class RectTransform : Transform
-    {
-        public Vector2 sizeDelta, anchoredPosition;
-    }
+    public class RectTransform : Transform { }
 }

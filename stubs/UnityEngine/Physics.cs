@@ -63,7 +63,6 @@ namespace UnityEngine
         public bool isKinematic;
         public bool useGravity = true;
         public Vector3 velocity;
-        public float mass = 1;
     }
 
     public struct Ray
@@ -71,21 +70,19 @@ namespace UnityEngine
         public Vector3 origin, direction;
         public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
         public Vector3 GetPoint(float distance) => origin + direction * distance;
-        public override string ToString() => "Origin: " + origin + ", Dir: " + direction;
     }
 
     public struct RaycastHit
     {
-        public Vector3 point, normal;
+        public Vector3 point;
         public float distance;
         public Collider collider;
         public Transform transform => collider ? collider.transform : null;
-        public Rigidbody rigidbody => collider ? collider.attachedRigidbody : null;
     }
 
     public struct ContactPoint
     {
-        public Vector3 point, normal;
+        public Vector3 point;
         public Collider thisCollider, otherCollider;
     }
 
@@ -94,9 +91,7 @@ namespace UnityEngine
         public Collider collider;
         public GameObject gameObject => collider.gameObject;
         public Transform transform => collider.transform;
-        public Rigidbody rigidbody => collider.attachedRigidbody;
         public ContactPoint[] contacts;
-        public Vector3 relativeVelocity;
     }
 
     public static class Physics
@@ -117,21 +112,19 @@ namespace UnityEngine
             foreach (var c in Live())
             {
                 if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
-                if (Intersect(c.GetBox(), ray, out float t, out Vector3 n) && t <= best)
+                if (Intersect(c.GetBox(), ray, out float t) && t <= best)
                 {
                     best = t; found = true;
-                    hitInfo = new RaycastHit { collider = c, distance = t, point = ray.GetPoint(t), normal = n };
+                    hitInfo = new RaycastHit { collider = c, distance = t, point = ray.GetPoint(t) };
                 }
             }
             return found;
         }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity) =>
-            Raycast(new Ray(origin, direction), out hitInfo, maxDistance);
 
         /// <summary>Slab test against the box; a ray that starts inside a box does not hit it.</summary>
-        static bool Intersect(Box b, Ray r, out float t, out Vector3 normal)
+        static bool Intersect(Box b, Ray r, out float t)
         {
-            float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity; normal = Vector3.up; t = 0;
+            float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity; t = 0;
             Vector3 d = b.center - r.origin;
             for (int i = 0; i < 3; i++)
             {
@@ -140,7 +133,7 @@ namespace UnityEngine
                 {
                     float t1 = (e + h) / f, t2 = (e - h) / f;
                     if (t1 > t2) { float s = t1; t1 = t2; t2 = s; }
-                    if (t1 > tmin) { tmin = t1; normal = b.axes[i] * (f > 0 ? -1 : 1); }
+                    tmin = Math.Max(tmin, t1);
                     tmax = Math.Min(tmax, t2);
                     if (tmin > tmax) return false;
                 }
@@ -221,7 +214,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView = 60f;
-        public float nearClipPlane = 0.3f, farClipPlane = 1000f;
         public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera"));
 
         /// <summary>A pinhole camera: the screen's height spans fieldOfView degrees.</summary>

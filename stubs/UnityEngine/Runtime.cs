@@ -15,9 +15,6 @@ namespace UnityEngine
         public const float step = 0.02f;
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime => deltaTime;
-        public static float fixedDeltaTime => step;
-        public static float timeScale = 1f;
         public static int frameCount { get; private set; }
         internal static void Advance() { frameCount++; deltaTime = step; time = frameCount * step; }
         internal static void Reset() { frameCount = 0; time = 0; deltaTime = 0; }
@@ -80,7 +77,6 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int b) => GetKeyDown(KeyCode.Mouse0 + b);
         public static bool GetMouseButtonUp(int b) => GetKeyUp(KeyCode.Mouse0 + b);
         public static bool anyKey => held.Count > 0;
-        public static bool anyKeyDown => down.Count > 0;
         public static float GetAxis(string axis) => axis == "Mouse ScrollWheel" ? scroll : 0f;
     }
 
@@ -117,12 +113,8 @@ namespace UnityEngine
 
         public static int GetInt(string key, int defaultValue = 0) => Get(key, defaultValue, 'i', s => int.Parse(s, CultureInfo.InvariantCulture));
         public static float GetFloat(string key, float defaultValue = 0) => Get(key, defaultValue, 'f', s => float.Parse(s, CultureInfo.InvariantCulture));
-        public static string GetString(string key, string defaultValue = "") => Get(key, defaultValue, 's', s => s);
         public static void SetInt(string key, int value) => Set(key, 'i', value.ToString(CultureInfo.InvariantCulture));
         public static void SetFloat(string key, float value) => Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture));
-        public static void SetString(string key, string value) => Set(key, 's', value);
-        public static bool HasKey(string key) => Values().ContainsKey(key);
-        public static void DeleteAll() { Values().Clear(); Save(); }
 
         public static void Save()
         {
@@ -137,10 +129,8 @@ namespace UnityEngine
     {
         /// <summary>A desktop player, not WebGL.</summary>
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-        public static bool isPlaying => true;
         /// <summary>Files that ship with the game, copied beside the build.</summary>
         public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
-        public static string persistentDataPath => Directory.GetCurrentDirectory();
         /// <summary>Ends the player after this frame.</summary>
         public static void Quit() => EngineLoop.QuitRequested = true;
     }
@@ -182,12 +172,10 @@ namespace UnityEngine
     }
 
     public enum CursorMode { Auto, ForceSoftware }
-    public enum CursorLockMode { None, Locked, Confined }
 
     public static class Cursor
     {
         public static bool visible = true;
-        public static CursorLockMode lockState;
         /// <summary>The texture last set; null is the system cursor.</summary>
         public static Texture2D texture { get; private set; }
         public static void SetCursor(Texture2D tex, Vector2 hotspot, CursorMode mode) => texture = tex;
@@ -200,8 +188,7 @@ namespace UnityEngine
         public static int height => 720;
     }
 
-    public class YieldInstruction { }
-    public class WaitForSeconds : YieldInstruction
+    public class WaitForSeconds
     {
         public float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }

@@ -12,9 +12,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> calls = new List<UnityAction>();
         public void AddListener(UnityAction call) => calls.Add(call);
-        public void RemoveListener(UnityAction call) => calls.Remove(call);
-        public void RemoveAllListeners() => calls.Clear();
-        public int listenerCount => calls.Count;
         public void Invoke() { foreach (var c in calls.ToArray()) c(); }
     }
 
@@ -22,8 +19,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) => calls.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => calls.Remove(call);
-        public void RemoveAllListeners() => calls.Clear();
         public void Invoke(T0 arg) { foreach (var c in calls.ToArray()) c(arg); }
     }
 }
@@ -33,22 +28,16 @@ namespace UnityEngine.EventSystems
     public interface IEventSystemHandler { }
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
 
     public class EventSystem : MonoBehaviour
     {
         public static EventSystem current => Object.FindObjectOfType<EventSystem>();
     }
 
-    public class BaseEventData
-    {
-        public BaseEventData(EventSystem eventSystem) { }
-    }
-
-    public class PointerEventData : BaseEventData
+    public class PointerEventData
     {
         public Vector2 position;
-        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
+        public PointerEventData(EventSystem eventSystem) { }
     }
 }
 
@@ -90,13 +79,11 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text = string.Empty;
-        public int fontSize = 14;
     }
 
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1f;
     }
 
     public class Selectable : MonoBehaviour
