@@ -116,27 +116,20 @@ namespace Player
             dog.SetActive(false);
             levels.dharmaKit = dog;
 
-            var breakButton = UIButton("ButtonBreak");
-            var buttonBreak = breakButton.gameObject.AddComponent<ButtonBreak>();
+            var buttonBreak = UIButton<ButtonBreak>("ButtonBreak", b => b.OnClick);
             buttonBreak.zgLevels = levels;
-            breakButton.onClick.AddListener(buttonBreak.OnClick);
-            breakButton.enabled = false;
-            levels.buttonBreak = breakButton;
+            levels.buttonBreak = buttonBreak.GetComponent<Button>();
+            levels.buttonBreak.enabled = false;
 
-            var rakeButton = UIButton("ButtonRake");
-            var buttonRake = rakeButton.gameObject.AddComponent<ButtonRake>();
-            buttonRake.rakeInput = rake;
-            rakeButton.onClick.AddListener(buttonRake.OnClick);
+            UIButton<ButtonRake>("ButtonRake", b => b.OnClick).rakeInput = rake;
 
             var help = UIText("Help");
             var help2 = UIText("Help2");
             var helpS = UIText("HelpS");
             var helpS2 = UIText("HelpS2");
-            var controlButton = UIButton("ButtonControl");
-            var buttonControl = controlButton.gameObject.AddComponent<ButtonControl>();
-            buttonControl.text = controlButton.gameObject.AddComponent<Text>();
+            var buttonControl = UIButton<ButtonControl>("ButtonControl", b => b.OnClick);
+            buttonControl.text = buttonControl.gameObject.AddComponent<Text>();
             buttonControl.help = help; buttonControl.help2 = help2; buttonControl.helpS = helpS; buttonControl.helpS2 = helpS2;
-            controlButton.onClick.AddListener(buttonControl.OnClick);
 
             var slider = new GameObject("UISlider", typeof(RectTransform)).AddComponent<Slider>();
             slider.minValue = 1; slider.maxValue = 6; slider.wholeNumbers = true; slider.value = 3;
@@ -144,52 +137,40 @@ namespace Player
             uiSlider.slider = slider;
             slider.onValueChanged.AddListener(v => uiSlider.OnValueChanged());
 
-            var stoneButton = UIButton("ButtonStone");
-            var buttonStone = stoneButton.gameObject.AddComponent<ButtonStone>();
-            buttonStone.text = stoneButton.gameObject.AddComponent<Text>();
+            var buttonStone = UIButton<ButtonStone>("ButtonStone", b => b.OnClick);
+            buttonStone.text = buttonStone.gameObject.AddComponent<Text>();
             buttonStone.text.text = "Move\nStones";
             buttonStone.monk = monk;
-            stoneButton.onClick.AddListener(buttonStone.OnClick);
 
-            var button01 = UIButton("Button01");
-            var cycle = button01.gameObject.AddComponent<Button01>();
+            var cycle = UIButton<Button01>("Button01", b => b.OnClick);
             cycle.plane = new[] { sand.plane };
             cycle.material = new[] { Mat("Sand0"), Mat("Sand1"), Mat("Sand2") };
-            button01.onClick.AddListener(cycle.OnClick);
 
-            var button02 = UIButton("Button02");
-            var gardens = button02.gameObject.AddComponent<Button02>();
+            var gardens = UIButton<Button02>("Button02", b => b.OnClick);
             gardens.garden = new[] { Obj("Garden0"), Obj("Garden1") };
             gardens.bounds = new[] { Obj("Bounds0"), Obj("Bounds1") };
             gardens.garden[1].SetActive(false);
             gardens.bounds[1].SetActive(false);
             gardens.nr = 1;
-            button02.onClick.AddListener(gardens.OnClick);
 
             var colorButton = UIButton("ButtonColor");
             colorButton.gameObject.AddComponent<ButtonColor>().monkHead = Obj("MonkHead", figureObj.transform, 0, 1.6f, 0);
-            var reset = UIButton("ButtonReset").gameObject.AddComponent<ButtonReset>();
+            var reset = UIButton<ButtonReset>("ButtonReset", b => b.OnClick);
             reset.count = UIText("ResetCount");
             reset.shockwave = Add<ParticleSystem>("Shockwave");
             reset.andAgain = Clip("and again");
-            reset.GetComponent<Button>().onClick.AddListener(reset.OnClick);
 
             // The camera buttons set M for CamMove in the camera scene: held ones take pointer down
             // and up, the others are clicked.
             var rotL = UIButton("ButtonRotL").gameObject; rotL.AddComponent<ButtonRotL>();
-            var rotR = UIButton("ButtonRotR");
-            rotR.onClick.AddListener(rotR.gameObject.AddComponent<ButtonRotR>().OnClick);
+            var rotR = UIButton<ButtonRotR>("ButtonRotR", b => b.OnClick);
             var angleU = UIButton("ButtonRotAnU").gameObject; angleU.AddComponent<ButtonRotAnU>();
             var angleD = UIButton("ButtonRotAnD").gameObject; angleD.AddComponent<ButtonRotAnD>();
             var heightU = UIButton("ButtonRotHgU").gameObject; heightU.AddComponent<ButtonRotHgU>();
             var heightD = UIButton("ButtonRotHgD").gameObject; heightD.AddComponent<ButtonRotHgD>();
-            var rotateU = UIButton("ButtonRotateU");
-            rotateU.onClick.AddListener(rotateU.gameObject.AddComponent<ButtonRotateU>().OnClick);
-            var rotateD = UIButton("ButtonRotateD");
-            rotateD.onClick.AddListener(rotateD.gameObject.AddComponent<ButtonRotateD>().OnClick);
-            var rotReset = UIButton("ButtonRotReset");
-            var rotResetScript = rotReset.gameObject.AddComponent<ButtonRotReset>();
-            rotReset.onClick.AddListener(rotResetScript.OnClick);
+            var rotateU = UIButton<ButtonRotateU>("ButtonRotateU", b => b.OnClick);
+            var rotateD = UIButton<ButtonRotateD>("ButtonRotateD", b => b.OnClick);
+            var rotReset = UIButton<ButtonRotReset>("ButtonRotReset", b => b.OnClick);
             // The dolly is in the camera scene, which ZGLevels loads as this scene wakes, so it is
             // wired as soon as that scene is built.
             Action<string, LoadSceneMode> wireDolly = null;
@@ -197,50 +178,38 @@ namespace Player
             {
                 if (name != "Japanese Temple Scene Camera") return;
                 EngineLoop.SceneLoaded -= wireDolly;
-                rotResetScript.camDolly = GameObject.Find("CameraDolly").transform;
+                rotReset.camDolly = GameObject.Find("CameraDolly").transform;
             };
             EngineLoop.SceneLoaded += wireDolly;
 
-            var guiToggle = new GameObject("ToggleGUI", typeof(RectTransform)).AddComponent<Toggle>();
-            guiToggle.isOn = true;
-            var gui = guiToggle.gameObject.AddComponent<ToggleGUI>();
+            var gui = UIToggle<ToggleGUI>("ToggleGUI", t => t.OnValueChanged);
             gui.onToggle = true;
-            gui.button02 = button02.gameObject; gui.slider = slider.gameObject;
+            gui.button02 = gardens.gameObject; gui.slider = slider.gameObject;
             gui.ButRotL = rotL; gui.ButRotR = rotR.gameObject;
             gui.ButRotAngleU = angleU; gui.ButRotAngleD = angleD; gui.ButRotHeightU = heightU; gui.ButRotHeightD = heightD;
             gui.ButtonRotationU = rotateU.gameObject; gui.ButtonRotationD = rotateD.gameObject;
-            gui.ButtonStone = stoneButton.gameObject; gui.ButRotReset = rotReset.gameObject;
-            guiToggle.onValueChanged.AddListener(on => gui.OnValueChanged());
+            gui.ButtonStone = buttonStone.gameObject; gui.ButRotReset = rotReset.gameObject;
 
-            var gfxToggle = new GameObject("ToggleGfx", typeof(RectTransform)).AddComponent<Toggle>();
-            gfxToggle.isOn = true;
-            var gfx = gfxToggle.gameObject.AddComponent<ToggleGfx>();
+            var gfx = UIToggle<ToggleGfx>("ToggleGfx", t => t.OnValueChanged);
             gfx.l = new[] { Add<Light>("Sun"), Add<Light>("Lamp") };
             foreach (var light in gfx.l) light.shadows = LightShadows.Soft;
-            gfxToggle.onValueChanged.AddListener(on => gfx.OnValueChanged());
 
-            var soundToggle = new GameObject("ToggleSound", typeof(RectTransform)).AddComponent<Toggle>();
-            soundToggle.isOn = true;
-            var sound = soundToggle.gameObject.AddComponent<ToggleSound>();
-            soundToggle.onValueChanged.AddListener(on => sound.OnValueChanged());
+            var sound = UIToggle<ToggleSound>("ToggleSound", t => t.OnValueChanged);
 
-            var helpToggle = new GameObject("ToggleHelp", typeof(RectTransform)).AddComponent<Toggle>();
-            helpToggle.isOn = true;
-            var toggleHelp = helpToggle.gameObject.AddComponent<ToggleHelp>();
+            var toggleHelp = UIToggle<ToggleHelp>("ToggleHelp", t => t.OnValueChanged);
             toggleHelp.onToggle = true;
             toggleHelp.help = help; toggleHelp.help2 = help2; toggleHelp.helpS = helpS; toggleHelp.helpS2 = helpS2;
             helpS.enabled = helpS2.enabled = false;
             toggleHelp.title = UIText("Title");
             toggleHelp.titleSdw = UIText("TitleShadow");
             toggleHelp.Fps = UIText("Fps").gameObject;
-            toggleHelp.Fx = soundToggle.gameObject;
-            toggleHelp.Gfx = gfxToggle.gameObject;
+            toggleHelp.Fx = sound.gameObject;
+            toggleHelp.Gfx = gfx.gameObject;
             toggleHelp.Col = colorButton.gameObject;
             toggleHelp.Panel = UIImage("Panel").gameObject;
-            toggleHelp.button01 = button01.gameObject;
-            toggleHelp.buttonControl = controlButton.gameObject;
+            toggleHelp.button01 = cycle.gameObject;
+            toggleHelp.buttonControl = buttonControl.gameObject;
             toggleHelp.buttonScene = UIButton("ButtonScene").gameObject;
-            helpToggle.onValueChanged.AddListener(on => toggleHelp.OnValueChanged());
         }
     }
 }

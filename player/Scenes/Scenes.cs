@@ -64,6 +64,26 @@ namespace Player
             return b;
         }
 
+        /// <summary>A UI button with its script on it, the click wired to the script's handler.</summary>
+        public static T UIButton<T>(string name, Func<T, UnityAction> handler) where T : Component
+        {
+            var button = UIButton(name);
+            var script = button.gameObject.AddComponent<T>();
+            button.onClick.AddListener(handler(script));
+            return script;
+        }
+
+        /// <summary>A toggle, on, with its script on it, each change wired to the script's handler.</summary>
+        public static T UIToggle<T>(string name, Func<T, UnityAction> handler) where T : Component
+        {
+            var toggle = new GameObject(name, typeof(RectTransform)).AddComponent<Toggle>();
+            toggle.isOn = true;
+            var script = toggle.gameObject.AddComponent<T>();
+            var call = handler(script);
+            toggle.onValueChanged.AddListener(on => call());
+            return script;
+        }
+
         /// <summary>A blank clip of that length.</summary>
         public static AudioClip Clip(string name, float seconds = 1f) => AudioClip.Create(name, (int)(seconds * 44100), 1, 44100, false);
         public static AudioClip[] Clips(string name, int count, float seconds = 1f) =>

@@ -52,10 +52,7 @@ namespace Player
             input.dsTrigger = Add<DialogueSystemTrigger>("DialogueTrigger");
             input.dsTrigger.enabled = false;
 
-            var button = UIButton("ButtonBreak");
-            var breakSweep = button.gameObject.AddComponent<ButtonBreakSweep>();
-            breakSweep.sLevels = levels;
-            button.onClick.AddListener(breakSweep.OnClick);
+            UIButton<ButtonBreakSweep>("ButtonBreak", b => b.OnClick).sLevels = levels;
         }
     }
 }

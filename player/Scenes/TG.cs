@@ -127,23 +127,18 @@ namespace Player
             sunMoon.dirLight = Obj("Directional Light", null, 0, 10, 0).transform;
 
             // The buttons, shown by the comment once its line has faded out; the stats button stays.
-            var eat = UIButton("ButtonEat").gameObject.AddComponent<TGButtonEat>();
+            var eat = UIButton<TGButtonEat>("ButtonEat", b => b.OnClick);
             eat.monk = monk;
-            eat.GetComponent<Button>().onClick.AddListener(eat.OnClick);
-            var medi = UIButton("ButtonMedi").gameObject.AddComponent<TGButtonMedi>();
+            var medi = UIButton<TGButtonMedi>("ButtonMedi", b => b.OnClick);
             medi.monk = monk;
-            medi.GetComponent<Button>().onClick.AddListener(medi.OnClick);
-            var clean = UIButton("ButtonClean").gameObject.AddComponent<TGButtonClean>();
+            var clean = UIButton<TGButtonClean>("ButtonClean", b => b.OnClick);
             clean.monk = monk;
             clean.anim = anim;
-            clean.GetComponent<Button>().onClick.AddListener(clean.OnClick);
-            var hi = UIButton("ButtonHi").gameObject.AddComponent<TGButtonHi>();
+            var hi = UIButton<TGButtonHi>("ButtonHi", b => b.OnClick);
             hi.anim = anim;
-            hi.GetComponent<Button>().onClick.AddListener(hi.OnClick);
-            var statsButton = UIButton("ButtonStats").gameObject.AddComponent<TGButtonStats>();
+            var statsButton = UIButton<TGButtonStats>("ButtonStats", b => b.OnClick);
             statsButton.tGStats = stats;
             statsButton.newStatSymbols = UIImages("StatSymbol", 6);
-            statsButton.GetComponent<Button>().onClick.AddListener(statsButton.OnClick);
 
             var comment = Add<TGComment>("Comment");
             comment.textComment = UIText("CommentText");
