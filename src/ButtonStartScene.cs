@@ -29,11 +29,12 @@ public class ButtonStartScene : MonoBehaviour
 	{
         if (Input.GetKey(KeyCode.Escape))
             Application.Quit();
-        // Untouched on the title until demoTime, the game plays one of the exercises as a demo.
-        if (!P.demo && Time.time > demoTime)
+        // Untouched on the title until demoTime, and with no fade under way, the game plays one of
+        // the exercises or the master as a demo.
+        if (!P.demo && Time.time > demoTime && FindObjectOfType<Fader>() == null)
         {
             P.demo = true;
-            Initiate.Fade(new[] { "SceneZG", "SceneMedi", "SceneGong" }[Random.Range(0, 3)], Color.white, P.fadeSpeed);
+            Initiate.Fade(new[] { "SceneZG", "SceneMedi", "SceneGong", "SceneMasterDialogue" }[Random.Range(0, 4)], Color.white, P.fadeSpeed);
         }
 	}
 

@@ -21,6 +21,8 @@ public class SweepLevels : MonoBehaviour
 
     void Update()
     {
+        // In demo mode any key returns to the title.
+        if (persist && P.demo && Input.anyKey) { P.demo = false; Initiate.Fade("SceneTitle", P.fadeColor, P.fadeSpeed); }
         if (!play && wait < Time.time)
         {
             // Pushed far ahead so the fade is asked for once.

@@ -280,6 +280,7 @@ public class ZGLevels : MonoBehaviour {
 		// This runs after a pass or a break once the delay is over. The garden is saved before the
 		// scene changes.
 		if (!rakeInput.play && wait < Time.time) {
+			wait = 100 + Time.time;
 			meshDeformer.SaveGarden2File ();
 			if (P.demo == true) {
 				P.demo = false;

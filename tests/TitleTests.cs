@@ -36,10 +36,34 @@ public class TitleTests
         Assert.False(P.demo);
         g.Do("wait 3");
         Assert.True(P.demo);
-        Assert.True(g.Printed("Scene loaded: SceneZG") || g.Printed("Scene loaded: SceneMedi") || g.Printed("Scene loaded: SceneGong"));
+        // The first seed picks the master, whose demo conversation ends into sweeping.
+        Assert.True(g.Printed("Scene loaded: SceneMasterDialogue"));
+        g.Do("wait 20");
+        Assert.True(g.Printed("Scene loaded: SceneSweep"));
+        Assert.True(P.demo);
         g.Do("press Space", "wait 2");
         Assert.False(P.demo);
         Assert.Equal(2, g.Count("Scene loaded: SceneTitle"));
+    }
+
+    [Fact]
+    public void AClickJustBeforeTheMinuteStartsNoDemo()
+    {
+        var g = new Game("SceneTitle");
+        g.Do("wait 59.5", "click ButtonMedi", "wait 3");
+        Assert.True(g.Printed("Scene loaded: SceneMedi"));
+        Assert.False(P.demo);
+    }
+
+    [Fact]
+    public void GardenDemoEndsOnceAtTheTitle()
+    {
+        var g = new Game("SceneTitle", seed: 3);
+        g.Do("wait 62");
+        Assert.True(g.Printed("Scene loaded: SceneZG"));
+        g.Do("wait 130");
+        Assert.Equal(2, g.Count("Scene loaded: SceneTitle"));
+        Assert.False(g.Printed("SceneMasterDialogue"), string.Join("\n", g.Lines));
     }
 
     [Fact]
