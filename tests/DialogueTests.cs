@@ -81,7 +81,7 @@ public class DialogueTests
             Assert.Equal(scene + 1, P.scene);
             Assert.Equal(last, P.lastScene);
             g.Do("wait 1.3");
-            Assert.True(g.Printed("Scene loaded: " + next) || g.Printed("Scene '" + next + "'"), next);
+            Assert.True(g.Printed("Scene loaded: " + next), next);
         }
         var e = Master(24, P.GONG, 1).Do("wait 3.4");
         Assert.Equal(0, P.scene);
@@ -89,46 +89,43 @@ public class DialogueTests
     }
 
     [Fact]
-    public void FailureSendsThePlayerBackToRepeatTheExercise()
+    public void AFailedExerciseIsRepeatedOnceThenTheMasterSendsThePlayerOn()
     {
-        foreach (var (last, scene) in new[] { (P.SWEEP, "SceneSweep"), (P.MEDI, "SceneMedi"), (P.ZG, "SceneZG"), (P.GONG, "SceneGong") })
+        foreach (var (last, scene, name) in new[] { (P.SWEEP, 5, "SceneSweep"), (P.MEDI, 6, "SceneMedi"), (P.ZG, 7, "SceneZG"), (P.GONG, 8, "SceneGong") })
         {
-            var g = Master(7, last, 0);
+            var g = Master(scene, last, 0);
             P.level[last] = 2; P.storyNr = P.storyAmount;
-            g.Do("wait 1.4");
-            Assert.True(g.Printed("Master: Failure"));
+            g.Do("wait 2.4");
+            Assert.True(g.Printed("Master: Failure") && g.Printed("Ending conversation with Master"));
             Assert.Equal(1, P.level[last]);
-            Assert.Equal(6, P.scene);
-            Assert.True(P.again);
-            Assert.True(g.Printed("Scene loaded: " + scene) || g.Printed("Scene '" + scene + "'"), scene);
+            Assert.Equal(scene, P.scene);
+            Assert.Equal(last, P.lastScene);
+            Assert.Equal(1, g.Count("Scene loaded: " + name));
         }
+
+        var t = new Game("SceneTitle").Do("click ButtonStart", "wait 1.5");
+        P.scene = 8; P.lastScene = P.GONG; P.level[P.GONG] = 2; P.storyNr = P.storyAmount;
+        t.Do("wait 9", "press L", "wait 7");
+        Assert.Equal(2, t.Count("Scene loaded: SceneMasterDialogue"));
+        Assert.True(t.Printed("Master: Success"));
+        Assert.Equal(9, P.scene);
+        Assert.Equal(2, P.level[P.GONG]);
+        t.Do("wait 1.3");
+        Assert.True(t.Printed("Scene loaded: SceneSweep"));
     }
 
     [Fact]
-    public void TriggersDoTheirWorkFromALineEvent()
+    public void EachStoryCountsTowardSuccessAndRecoloursTheRobe()
     {
-        var triggers = ScriptableObject.CreateInstance<DialogueTriggers>();
-        var twice = new DialogueEntry { text = "Twice" };
-        twice.onExecute.AddListener(triggers.IncrementBitMore);
-        twice.onExecute.AddListener(triggers.IncrementBitMore);
-        var line = new DialogueEntry { text = "Then" };
-        line.onExecute.AddListener(triggers.IncrementBitMore);
-        line.onExecute.AddListener(triggers.IncrementSuccessAll);
-        line.onExecute.AddListener(triggers.IncrementBit);
-        line.onExecute.AddListener(triggers.IncrementBitLittle);
-        line.onExecute.AddListener(triggers.LoadEvaluation);
-        DialogueDatabase.Add(new Conversation { title = "Triggers", dialogueEntries = { twice, line } });
-
-        var g = Master(0, 0, 0);
-        g.Get<DialogueSystemTrigger>("Master").conversation = "Triggers";
-        g.Do("wait 0.1");
-        Assert.Equal(0, P.successAll);
-        Assert.Equal(0.68f, P.successBit, 4);
-        g.Do("wait 2");
-        Assert.Equal(2, P.successAll);
-        Assert.Equal(0.3f, P.successBit, 4);
-        g.Do("wait 1.3");
-        Assert.True(g.Printed("Scene loaded: SceneEval"));
+        foreach (var (nr, story, bit) in new[] { (0, "StoryChild", 0.9f), (1, "Metta1", 0f), (2, "StoryThief", 0f), (3, "Metta2", 0f) })
+        {
+            var g = Master(4, P.ZG, 0, seed: 3);
+            P.storyNr = nr; P.successAll = 2; P.successBit = 0.9f;
+            g.Do("wait 0.1");
+            Assert.True(g.Printed("Master: " + story) && g.Printed("SuccessAll: 3"), story);
+            Assert.Equal(bit, P.successBit);
+            Assert.Equal(Color.gray, g.Get<Dialog>("Dialog").cloth.color);
+        }
     }
 
     [Fact]

@@ -1,7 +1,10 @@
 // The master's dialogue scene, the evaluation screen, and the dialogue database: every conversation
-// that Dialog names, one placeholder line each spoken by the master.
+// that Dialog names, one placeholder line each spoken by the master; the stories' lines and the
+// failure's carry the DialogueTriggers events.
+using System.Collections.Generic;
 using PixelCrushers.DialogueSystem;
 using UnityEngine;
+using UnityEngine.Events;
 
 namespace Player
 {
@@ -11,9 +14,19 @@ namespace Player
         static void Conversations()
         {
             var triggers = ScriptableObject.CreateInstance<DialogueTriggers>();
+            var stories = new Dictionary<string, UnityAction>
+            {
+                ["StoryChild"] = triggers.IncrementSuccessAll, ["Metta1"] = triggers.IncrementBitMore,
+                ["StoryThief"] = triggers.IncrementBit, ["Metta2"] = triggers.IncrementBitLittle
+            };
             foreach (var title in new[] { "Start Conversation", "Rel WorldView Conversation", "StoryChild", "Metta1", "StoryThief", "Metta2", "Success", "Failure" })
             {
                 var line = new DialogueEntry { text = title };
+                if (stories.TryGetValue(title, out var story))
+                {
+                    line.onExecute.AddListener(story);
+                    line.onExecute.AddListener(() => Object.FindObjectOfType<Dialog>().UpdateLevel());
+                }
                 if (title == "Failure") line.onExecute.AddListener(triggers.RepeatScene);
                 var conversation = new Conversation { title = title };
                 conversation.dialogueEntries.Add(line);

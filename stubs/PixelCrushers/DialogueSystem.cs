@@ -48,8 +48,9 @@ namespace PixelCrushers.DialogueSystem
 
     public static class DialogueManager
     {
-        /// <summary>Game seconds each line stays.</summary>
-        public static float lineSeconds = 2f;
+        /// <summary>Game seconds each line stays: less than a fade takes to load its scene, so a
+        /// line whose event fades away (RepeatScene) still sees its conversation end.</summary>
+        public static float lineSeconds = 1f;
 
         public static bool StartConversation(string title, Transform actor, Transform conversant)
         {
