@@ -15,6 +15,8 @@ namespace Player
             if (!string.IsNullOrEmpty(data)) { Directory.CreateDirectory(data); Directory.SetCurrentDirectory(data); }
             var commands = new Commands();
             commands.Start(args[0]);
+            // The scene's first frame runs before the first command, so that its scripts have started.
+            EngineLoop.Frame();
             string line;
             while (!EngineLoop.Ended && (line = Console.ReadLine()) != null)
                 commands.Execute(line);

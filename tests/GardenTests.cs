@@ -116,10 +116,9 @@ public class GardenTests
     {
         var g = new Game("SceneZG");
         var rake = g.Get<RakeInput>("Monk");
-        g.Do("press DownArrow");
-        Stroke(g, 0, -1, 0.5f);
-        ClickMaster(g);
+        ClickMaster(g); // before the sand was touched
         Assert.True(g.Printed("Eval. zeros: "), string.Join("\n", g.Lines));
+        Assert.False(g.Printed("Exception"));
         Assert.True(g.Get<MeshDeformer>("Sand").zeros < 32500);
         Assert.True(rake.play);
         g.Do("press Delete");
@@ -210,6 +209,13 @@ public class GardenTests
     public void SpaceOrButtonStoneSwitchesBetweenRakingAndStones()
     {
         var g = new Game("SceneZG");
+        TextWriter stdout = Console.Out, output = new StringWriter();
+        Console.SetOut(output);
+        Console.SetIn(new StringReader("click ButtonStone\nshow ButtonStone\n"));
+        Player.Program.Main(new[] { "SceneZG" }); // the player's first command
+        Console.SetOut(stdout);
+        Assert.Contains("text=\"Rake\"", output.ToString());
+        g = new Game("SceneZG");
         var stone = g.Get<Rigidbody>("Stone0");
         g.Do("wait 0.1");
         Assert.Equal(0, Height(g, -1.05f, 0.85f)); // frozen stones do not press the sand
@@ -240,14 +246,14 @@ public class GardenTests
         Assert.False(g.Get<BoxCollider>("Stone2").enabled);
         g.Do("press LeftAlt", "press mouse1");
         Assert.Equal(45, Quaternion.Angle(Quaternion.identity, stone.localRotation * Quaternion.Inverse(Quaternion.Euler(45, 0, 0))), 1);
-        int Near() => g.Get<MeshDeformer>("Sand").Vertix.Count(v => Math.Abs(v.z) > 0.001f && Math.Abs(v.x + 0.2f) < 0.4f && Math.Abs(v.y - 0.1f) < 0.4f);
+        float Deepest() => g.Get<MeshDeformer>("Sand").Vertix.Where(v => Math.Abs(v.x + 0.2f) < 0.4f && Math.Abs(v.y - 0.1f) < 0.4f).Min(v => v.z);
         g.Do(At(-0.2f, -0.6f), "wait 1");
-        Assert.Equal(0, Near());
+        Assert.Equal(0, Deepest());
         g.Do("press mouse0", "wait 1");
         Assert.Null(stone.parent);
         Assert.Equal("Stone", Mat(g, "Stone2").name);
         Assert.InRange(stone.position.y, 0.12f, 0.25f);
-        Assert.True(Near() > 0);
+        Assert.Equal(-0.004f, Deepest(), 4); // one press: the stone touches the sand alone
         stone.position = new Vector3(stone.position.x, -0.3f, stone.position.z);
         g.Do("wait 0.02");
         Assert.Equal(0, stone.position.y);
@@ -279,12 +285,17 @@ public class GardenTests
     [Fact]
     public void DogTurnsAtObstaclesDigsAfterPoopingAndIsLiftedAndRunsOff()
     {
-        var g = new Game("SceneZG", null, 5);
-        var dogObj = g.Find("DharmaKit");
-        dogObj.SetActive(true);
-        var dog = dogObj.GetComponent<DharmaKit>();
-        g.Do("wait 1.1");
-        Assert.NotNull(g.Find("Poop(Clone)"));
+        Game g = null;
+        DharmaKit dog = null;
+        foreach (bool onToilet in new[] { false, true })
+        {
+            g = new Game("SceneZG", null, 5);
+            dog = g.Get<DharmaKit>("DharmaKit");
+            if (onToilet) dog.transform.position = new Vector3(3, 0, -1);
+            dog.gameObject.SetActive(true);
+            g.Do("wait 1.1");
+            Assert.Equal(onToilet, g.Find("Poop(Clone)") != null); // only on its toilet
+        }
         g.Do("wait 3");
         Assert.Equal(14, dog.state);
         dog.transform.position = new Vector3(3, 0, 1.2f);

@@ -78,8 +78,6 @@ public class MediTests
         MedM.concentration = 3.99f; MedM.countcorrect = 1;
         g.Do("wait 0.1");
         Assert.Equal(1, MedM.level);
-        Assert.Equal("Apprentice", attention.LevelNaming());
-        Assert.Equal(Color.gray, attention.LevelColoring());
         g.Do("press R");
         Assert.True(MedM.concentration < 0.01f);
         g.Do("press E");

@@ -264,9 +264,12 @@ public class TGTests
 
         var pet = g.Get<TGDharmaKit>("DharmaKit");
         var seen = new HashSet<string>();
+        pet.transform.position = new Vector3(2, 0, -0.36f); // the edge of where it starts
         var start = pet.transform.position;
-        for (int i = 0; i < 30; i++) { g.Do("wait 1"); seen.Add(g.Get<Animator>("DharmaKit").currentState); }
+        bool homed = false;
+        for (int i = 0; i < 30; i++) { g.Do("wait 1"); seen.Add(g.Get<Animator>("DharmaKit").currentState); homed |= pet.homing; }
         Assert.True(seen.Count > 3, string.Join(",", seen));
+        Assert.False(homed); // home is in the middle of where it starts
         Assert.True(pet.grounded);
         Assert.NotEqual(start, pet.transform.position);
 

@@ -59,6 +59,7 @@ namespace Player
             rake.rakeSound = Clip("rake", 1f);
             monk.AddComponent<AudioSource>().clip = rake.rakeSound;
             rake.dsTrigger = trigger;
+            rake.deformerOld = sand;
             rake.cursorTexture = new[] { new Texture2D(1, 1) { name = "CursorRake" }, new Texture2D(1, 1) { name = "CursorAway" }, new Texture2D(1, 1) { name = "CursorMaster" } };
             rake.message = UIText("Message");
             rake.message.enabled = false;
@@ -96,11 +97,14 @@ namespace Player
             levels.mouseLines = UIImages("MouseLine", 3);
             levels.levelText = UIText("LevelText");
             levels.foot = new[] { Add<Footstep>("FootL", figureObj.transform), Add<Footstep>("FootR", figureObj.transform) };
-            // The ground around the sand (layer 9, where the dog's doings count), just below the
-            // sand's top, and a low wall on layer 10 that the dog turns away from.
-            var ground = Obj("Ground", null, 0, -0.101f, 0);
-            ground.layer = 9;
-            Box(ground, 14, 0.2f, 14);
+            // The ground around the sand, just below the sand's top and in four pieces, none under
+            // the sand; the dog's toilet, a patch beside the sand (layer 9, where its doings count);
+            // and a low wall on layer 10 that the dog turns away from.
+            foreach (var (x, z, sx, sz) in new[] { (0f, 4.5f, 14f, 5f), (0f, -4.5f, 14f, 5f), (4.5f, 0f, 5f, 4f), (-4.5f, 0f, 5f, 4f) })
+                Box(Obj("Ground", null, x, -0.101f, z), sx, 0.2f, sz);
+            var toilet = Obj("DogToilet", null, 3, -0.101f, -1);
+            toilet.layer = 9;
+            Box(toilet, 1, 0.2f, 1);
             var wall = Obj("Obstacle", null, 3, 0, 1.5f);
             wall.layer = 10;
             Box(wall, 1.5f, 0.6f, 0.2f, 0.3f);

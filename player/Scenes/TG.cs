@@ -34,7 +34,7 @@ namespace Player
             kit.aud.clip = Clip("dharma kit");
             pet.AddComponent<Rigidbody>();
             Box(pet, 0.3f, 0.3f, 0.5f, 0.15f);
-            kit.home = Obj("DharmaKitHome", null, -2, 0, -0.36f).transform;
+            kit.home = Obj("DharmaKitHome", null, 0, 0, -0.36f).transform;
 
             // The monk: the figure that sways and thins, the animated model in it, eyes, skirts, props.
             var monk = Obj("Monk", null, 0, 0, 1);

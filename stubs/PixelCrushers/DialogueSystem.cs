@@ -117,19 +117,9 @@ namespace PixelCrushers.DialogueSystem
     public class ConversationTrigger : MonoBehaviour
     {
         public string conversation;
-        public Transform actor, conversant;
-        void OnEnable() => DialogueManager.StartConversation(conversation, actor ? actor : transform, conversant ? conversant : transform);
+        void OnEnable() => DialogueManager.StartConversation(conversation, transform, transform);
     }
 
-    /// <summary>A behaviour that scripts enable and disable; enabled, it starts the conversation it names, if any.</summary>
-    public class DialogueSystemTrigger : MonoBehaviour
-    {
-        public string conversation;
-        public Transform actor, conversant;
-        void OnEnable()
-        {
-            if (!string.IsNullOrEmpty(conversation))
-                DialogueManager.StartConversation(conversation, actor ? actor : transform, conversant ? conversant : transform);
-        }
-    }
+    /// <summary>A behaviour that scripts enable and disable.</summary>
+    public class DialogueSystemTrigger : MonoBehaviour { }
 }

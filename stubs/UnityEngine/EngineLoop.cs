@@ -19,7 +19,6 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         internal static readonly List<string> loadedScenes = new List<string>();
         static int building;
-        static string sceneBuilt;
 
         /// <summary>Where Debug lines go; standard output unless a host says otherwise.</summary>
         public static Action<string> Output = Console.WriteLine;
@@ -37,7 +36,7 @@ namespace UnityEngine
         {
             foreach (var g in objects) g.destroyed = true;
             objects.Clear(); loads.Clear(); pendingAwake.Clear(); toDestroy.Clear(); loadedScenes.Clear();
-            building = 0; sceneBuilt = null; QuitRequested = Ended = false; guiClick = null; SceneLoaded = null;
+            building = 0; QuitRequested = Ended = false; guiClick = null; SceneLoaded = null;
             Time.Reset(); Input.Reset(); Physics.Reset(); PlayerPrefs.Forget(); Cursor.Reset();
         }
 
@@ -74,7 +73,6 @@ namespace UnityEngine
             foreach (var g in Objects())
                 if (g.activeInHierarchy)
                     foreach (var t in g.components.OfType<ITick>().ToArray()) t.Tick(Time.deltaTime);
-            Send("LateUpdate");
             guiClicked = false;
             Send("OnGUI");
             if (guiClick != null && !guiClicked) Debug.LogError("No GUI button labelled " + guiClick);
@@ -85,13 +83,12 @@ namespace UnityEngine
             if (QuitRequested) End();
         }
 
-        /// <summary>Closes the game as a quit does: OnApplicationQuit, then OnDisable to every script.
+        /// <summary>Closes the game as a quit does: OnDisable to every script.
         /// A game always shows its first frame before it can close.</summary>
         public static void End()
         {
             if (!Ended && Time.frameCount == 0) Frame();
             if (Ended) return;
-            foreach (var m in Behaviours()) if (m.awoken) Call(m, "OnApplicationQuit", null, false);
             foreach (var m in Behaviours()) if (m.awoken && m.enabled) Call(m, "OnDisable", null, false);
             PlayerPrefs.Save();
             Ended = true;
@@ -139,11 +136,7 @@ namespace UnityEngine
             return true;
         }
 
-        internal static void Register(GameObject g)
-        {
-            g.scene = sceneBuilt ?? loadedScenes.LastOrDefault();
-            objects.Add(g);
-        }
+        internal static void Register(GameObject g) => objects.Add(g);
 
         internal static void Added(Component c)
         {
@@ -199,7 +192,7 @@ namespace UnityEngine
             if (o is Component c && !(o is Transform))
             {
                 c.gameObject.components.Remove(c);
-                if (c is MonoBehaviour m && m.awoken) { if (m.enabled) Call(m, "OnDisable", null, false); Call(m, "OnDestroy", null, false); }
+                if (c is MonoBehaviour m && m.awoken && m.enabled) Call(m, "OnDisable", null, false);
                 c.destroyed = true;
             }
             else if (o is GameObject || o is Transform) toDestroy.Add(o is Transform t ? t.gameObject : o);
@@ -217,11 +210,7 @@ namespace UnityEngine
             if (g.destroyed) return;
             foreach (var o in Tree(g).ToArray())
                 foreach (var m in o.components.OfType<MonoBehaviour>().ToArray())
-                {
-                    if (!m.awoken) continue;
-                    if (m.enabled && o.activeInHierarchy) Call(m, "OnDisable", null, false);
-                    Call(m, "OnDestroy", null, false);
-                }
+                    if (m.awoken && m.enabled && o.activeInHierarchy) Call(m, "OnDisable", null, false);
             foreach (var o in Tree(g).ToArray())
             {
                 o.destroyed = true;
@@ -247,9 +236,9 @@ namespace UnityEngine
                     loadedScenes.Clear();
                 }
                 loadedScenes.Add(name);
-                building++; sceneBuilt = name;
+                building++;
                 try { build(); }
-                finally { building--; sceneBuilt = null; }
+                finally { building--; }
                 WakePending();
                 SceneLoaded?.Invoke(name, mode);
             }

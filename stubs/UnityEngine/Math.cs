@@ -9,7 +9,6 @@ namespace UnityEngine
         public Vector2(float x, float y) { this.x = x; this.y = y; }
         public static Vector2 zero => new Vector2(0, 0);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
-        public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
         public override string ToString() => $"({x:F2}, {y:F2})";
     }
 
@@ -17,7 +16,6 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) { this.x = x; this.y = y; z = 0; }
         public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 up => new Vector3(0, 1, 0);
@@ -204,7 +202,6 @@ namespace UnityEngine
         public static Color cyan => new Color(0, 1, 1);
         public static Color yellow => new Color(1, 0.92f, 0.016f);
         public static Color magenta => new Color(1, 0, 1);
-        public static Color clear => new Color(0, 0, 0, 0);
         public static bool operator ==(Color p, Color q) => p.r == q.r && p.g == q.g && p.b == q.b && p.a == q.a;
         public static bool operator !=(Color p, Color q) => !(p == q);
         public override bool Equals(object o) => o is Color c && c == this;
@@ -214,8 +211,7 @@ namespace UnityEngine
 
     public struct Rect
     {
-        public float x, y, width, height;
-        public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+        public Rect(float x, float y, float width, float height) { }
     }
 
     public static class Mathf

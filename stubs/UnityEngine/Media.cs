@@ -74,13 +74,11 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool loop;
         float until, oneShotUntil;
-        public bool isPlaying => (loop && until > 0) || Time.time < until || Time.time < oneShotUntil;
+        public bool isPlaying => Time.time < until || Time.time < oneShotUntil;
         public void Play() { if (clip) until = Time.time + clip.length; }
         public void PlayOneShot(AudioClip c) => PlayOneShot(c, 1f);
         public void PlayOneShot(AudioClip c, float volumeScale) { if (c) oneShotUntil = Math.Max(oneShotUntil, Time.time + c.length); }
-        public void Stop() { until = 0; }
     }
 
     public class ParticleSystem : Component
@@ -100,8 +98,7 @@ namespace UnityEngine
     public class Material : Object
     {
         public Color color = Color.white;
-        public Shader shader;
-        public Material(Shader shader) { this.shader = shader; name = shader?.name ?? string.Empty; }
+        public Material(Shader shader) { name = shader?.name ?? string.Empty; }
     }
 
     public class Renderer : Behaviour
@@ -112,18 +109,12 @@ namespace UnityEngine
     public class MeshRenderer : Renderer { }
 
     public class Sprite : Object { }
-    public class Texture : Object { }
-    public class Texture2D : Texture
+    public class Texture2D : Object
     {
-        public int width, height;
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height) { }
     }
 
-    public class SpriteRenderer : Renderer
-    {
-        public Sprite sprite;
-        public Color color = Color.white;
-    }
+    public class SpriteRenderer : Renderer { }
 
     public enum LightShadows { None, Hard, Soft }
 

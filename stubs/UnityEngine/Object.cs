@@ -6,7 +6,6 @@ using System.Linq;
 namespace UnityEngine
 {
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-    public enum Space { World, Self }
 
     public partial class Object
     {
@@ -26,7 +25,6 @@ namespace UnityEngine
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name + " (" + GetType().Name + ")";
 
-        public static T Instantiate<T>(T original) where T : Object => (T)EngineLoop.Clone(original, null, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
             (T)EngineLoop.Clone(original, position, rotation);
         public static void Destroy(Object obj) => EngineLoop.Destroy(obj);
@@ -45,12 +43,10 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool kept, asset;
-        internal string scene;
         bool active = true;
         public string tag = "Untagged";
         public int layer;
         public Transform transform { get; private set; }
-        public GameObject gameObject => this;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] types)
@@ -65,7 +61,6 @@ namespace UnityEngine
 
         public bool activeSelf => active;
         public bool activeInHierarchy => active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-        public bool CompareTag(string t) => tag == t;
 
         public void SetActive(bool value)
         {
@@ -90,14 +85,9 @@ namespace UnityEngine
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
         public Component GetComponent(Type t) => components.FirstOrDefault(c => t.IsInstanceOfType(c));
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
-        public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            var list = new List<T>();
-            if (includeInactive || activeInHierarchy) list.AddRange(components.OfType<T>());
-            foreach (Transform c in transform.children.ToArray()) list.AddRange(c.gameObject.GetComponentsInChildren<T>(includeInactive));
-            return list.ToArray();
-        }
+        public T GetComponentInChildren<T>() =>
+            (activeInHierarchy ? components.OfType<T>() : Enumerable.Empty<T>())
+                .Concat(transform.children.Select(c => c.gameObject.GetComponentInChildren<T>()).Where(t => t != null)).FirstOrDefault();
 
         public static GameObject Find(string name) =>
             EngineLoop.Objects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
@@ -120,13 +110,7 @@ namespace UnityEngine
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(Type t) => gameObject.GetComponent(t);
-        public T[] GetComponents<T>() => gameObject.GetComponents<T>();
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
-        public bool CompareTag(string t) => gameObject.tag == t;
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
-            gameObject.SendMessage(methodName, value, options);
     }
 
     public class Behaviour : Component
@@ -194,7 +178,6 @@ namespace UnityEngine
         public Vector3 lossyScale => parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale);
         public Vector3 forward => rotation * Vector3.forward;
         public Vector3 right => rotation * Vector3.right;
-        public Vector3 up => rotation * Vector3.up;
 
         public Vector3 TransformPoint(Vector3 p)
         {
@@ -210,13 +193,9 @@ namespace UnityEngine
         static float Div(float a, float b) => Math.Abs(b) < 1e-9f ? 0 : a / b;
 
         public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
-        public void Translate(Vector3 t, Space space = Space.Self) => position += space == Space.Self ? rotation * t : t;
+        public void Translate(Vector3 t) => position += rotation * t;
         public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-        public void Rotate(Vector3 euler, Space space = Space.Self)
-        {
-            if (space == Space.Self) localRotation = localRot * Quaternion.Euler(euler);
-            else rotation = Quaternion.Euler(euler) * rotation;
-        }
+        public void Rotate(Vector3 euler) => localRotation = localRot * Quaternion.Euler(euler);
         public void LookAt(Transform target) => LookAt(target.position);
         public void LookAt(Vector3 target)
         {

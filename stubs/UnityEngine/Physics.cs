@@ -8,7 +8,6 @@ namespace UnityEngine
 {
     public class Collider : Behaviour
     {
-        public bool isTrigger;
         public Rigidbody attachedRigidbody
         {
             get { for (Transform t = transform; t != null; t = t.parent) { var r = t.GetComponent<Rigidbody>(); if (r) return r; } return null; }
@@ -61,7 +60,6 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public bool isKinematic;
-        public bool useGravity = true;
         public Vector3 velocity;
     }
 
@@ -75,7 +73,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point;
-        public float distance;
         public Collider collider;
         public Transform transform => collider ? collider.transform : null;
     }
@@ -83,7 +80,6 @@ namespace UnityEngine
     public struct ContactPoint
     {
         public Vector3 point;
-        public Collider thisCollider, otherCollider;
     }
 
     public class Collision
@@ -102,7 +98,7 @@ namespace UnityEngine
         static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
         internal static void Reset() => contacts.Clear();
 
-        static Collider[] Live() => Object.FindObjectsOfType<Collider>().Where(c => !c.isTrigger).ToArray();
+        static Collider[] Live() => Object.FindObjectsOfType<Collider>();
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray, out hitInfo, float.PositiveInfinity);
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask = DefaultRaycastLayers)
@@ -115,7 +111,7 @@ namespace UnityEngine
                 if (Intersect(c.GetBox(), ray, out float t) && t <= best)
                 {
                     best = t; found = true;
-                    hitInfo = new RaycastHit { collider = c, distance = t, point = ray.GetPoint(t) };
+                    hitInfo = new RaycastHit { collider = c, point = ray.GetPoint(t) };
                 }
             }
             return found;
@@ -148,7 +144,7 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             var live = Live();
-            foreach (var body in Object.FindObjectsOfType<Rigidbody>().Where(b => !b.isKinematic && b.useGravity))
+            foreach (var body in Object.FindObjectsOfType<Rigidbody>().Where(b => !b.isKinematic))
             {
                 var own = live.Where(c => c.attachedRigidbody == body).ToArray();
                 if (own.Length == 0) continue;
@@ -200,7 +196,7 @@ namespace UnityEngine
             var c = new Collision
             {
                 collider = other,
-                contacts = new[] { new ContactPoint { point = point, thisCollider = self, otherCollider = other } }
+                contacts = new[] { new ContactPoint { point = point } }
             };
             var targets = new List<GameObject> { self.gameObject };
             var body = self.attachedRigidbody;
@@ -214,7 +210,7 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView = 60f;
-        public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera"));
+        public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.tag == "MainCamera");
 
         /// <summary>A pinhole camera: the screen's height spans fieldOfView degrees.</summary>
         public Ray ScreenPointToRay(Vector3 p)

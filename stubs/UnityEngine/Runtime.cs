@@ -22,12 +22,11 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None, Backspace, Tab, Return, Escape, Space, Delete,
-        Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        Escape, Space, Delete,
+        A, D, E, F, G, L, Q, R, S, T, W,
         UpArrow, DownArrow, RightArrow, LeftArrow,
-        F1, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
-        RightShift, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt,
+        F2, F3, F11,
+        LeftShift, LeftControl, LeftAlt,
         Mouse0, Mouse1, Mouse2
     }
 
@@ -48,22 +47,10 @@ namespace UnityEngine
         internal static void EndFrame() { down.Clear(); up.Clear(); scroll = 0; }
         internal static void Reset() { held.Clear(); EndFrame(); mousePosition = Vector3.zero; }
 
-        /// <summary>Unity's key names: "a", "space", "left shift", "up", "f2", ...</summary>
+        /// <summary>Unity's one-word key names, as the scripts use them: "a", "l", "t", ...</summary>
         public static KeyCode Parse(string name)
         {
-            string n = name.Trim().ToLowerInvariant();
-            switch (n)
-            {
-                case "up": return KeyCode.UpArrow;
-                case "down": return KeyCode.DownArrow;
-                case "left": return KeyCode.LeftArrow;
-                case "right": return KeyCode.RightArrow;
-                case "enter": return KeyCode.Return;
-                case "left ctrl": return KeyCode.LeftControl;
-                case "right ctrl": return KeyCode.RightControl;
-            }
-            if (n.Length == 1 && char.IsDigit(n[0])) return KeyCode.Alpha0 + (n[0] - '0');
-            if (Enum.TryParse(n.Replace(" ", ""), true, out KeyCode k)) return k;
+            if (Enum.TryParse(name.Trim(), true, out KeyCode k)) return k;
             throw new ArgumentException("Input Key named: " + name + " is unknown");
         }
 
@@ -71,7 +58,6 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode k) => down.Contains(k);
         public static bool GetKeyUp(KeyCode k) => up.Contains(k);
         public static bool GetKey(string name) => GetKey(Parse(name));
-        public static bool GetKeyDown(string name) => GetKeyDown(Parse(name));
         public static bool GetKeyUp(string name) => GetKeyUp(Parse(name));
         public static bool GetMouseButton(int b) => GetKey(KeyCode.Mouse0 + b);
         public static bool GetMouseButtonDown(int b) => GetKeyDown(KeyCode.Mouse0 + b);
@@ -123,7 +109,7 @@ namespace UnityEngine
         }
     }
 
-    public enum RuntimePlatform { WindowsPlayer, OSXPlayer, LinuxPlayer, WebGLPlayer, Android, IPhonePlayer, WindowsEditor }
+    public enum RuntimePlatform { LinuxPlayer, WebGLPlayer }
 
     public static class Application
     {
@@ -171,15 +157,13 @@ namespace UnityEngine
         }
     }
 
-    public enum CursorMode { Auto, ForceSoftware }
+    public enum CursorMode { Auto }
 
     public static class Cursor
     {
         public static bool visible = true;
-        /// <summary>The texture last set; null is the system cursor.</summary>
-        public static Texture2D texture { get; private set; }
-        public static void SetCursor(Texture2D tex, Vector2 hotspot, CursorMode mode) => texture = tex;
-        internal static void Reset() { visible = true; texture = null; }
+        public static void SetCursor(Texture2D tex, Vector2 hotspot, CursorMode mode) { }
+        internal static void Reset() { visible = true; }
     }
 
     public static class Screen
@@ -190,8 +174,7 @@ namespace UnityEngine
 
     public class WaitForSeconds
     {
-        public float seconds;
-        public WaitForSeconds(float seconds) { this.seconds = seconds; }
+        public WaitForSeconds(float seconds) { }
     }
 
     /// <summary>Immediate-mode buttons: one answers true in the OnGUI of the frame the host clicks its label.</summary>

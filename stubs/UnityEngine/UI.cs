@@ -25,9 +25,8 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.EventSystems
 {
-    public interface IEventSystemHandler { }
-    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
-    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+    public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
+    public interface IPointerUpHandler { void OnPointerUp(PointerEventData eventData); }
 
     public class EventSystem : MonoBehaviour
     {
@@ -36,7 +35,6 @@ namespace UnityEngine.EventSystems
 
     public class PointerEventData
     {
-        public Vector2 position;
         public PointerEventData(EventSystem eventSystem) { }
     }
 }
