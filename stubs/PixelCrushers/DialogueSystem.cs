@@ -6,7 +6,7 @@ using UnityEngine.Events;
 
 namespace PixelCrushers.DialogueSystem
 {
-    /// <summary>One line, spoken by the conversant; onExecute runs when it shows.</summary>
+    /// <summary>One line, spoken by the speaker; onExecute runs when it shows.</summary>
     public class DialogueEntry
     {
         public string text = string.Empty;
@@ -52,7 +52,7 @@ namespace PixelCrushers.DialogueSystem
         /// line whose event fades away (RepeatScene) still sees its conversation end.</summary>
         public static float lineSeconds = 1f;
 
-        public static bool StartConversation(string title, Transform actor, Transform conversant)
+        public static bool StartConversation(string title, Transform speaker)
         {
             var conversation = DialogueDatabase.GetConversation(title);
             if (conversation == null)
@@ -60,33 +60,29 @@ namespace PixelCrushers.DialogueSystem
                 Debug.LogWarning("Dialogue System: Conversation '" + title + "' not found in database.");
                 return false;
             }
-            var run = conversant.gameObject.AddComponent<ActiveConversation>();
-            run.Begin(conversation, actor, conversant);
+            var run = speaker.gameObject.AddComponent<ActiveConversation>();
+            run.Begin(conversation, speaker);
             return true;
         }
     }
 
     /// <summary>Runs one conversation: OnConversationStart, each line as OnConversationLine with its
-    /// event, then OnConversationEnd, sent to the actor and the conversant.</summary>
+    /// event, then OnConversationEnd, sent to the speaker's object.</summary>
     public class ActiveConversation : MonoBehaviour
     {
         Conversation conversation;
-        Transform actor, conversant;
+        Transform speaker;
         int line = -1;
         float next;
 
-        internal void Begin(Conversation c, Transform a, Transform b)
+        internal void Begin(Conversation c, Transform s)
         {
-            conversation = c; actor = a; conversant = b;
-            Tell("OnConversationStart", actor);
+            conversation = c; speaker = s;
+            Tell("OnConversationStart", speaker);
             Show();
         }
 
-        void Tell(string message, object arg)
-        {
-            actor.gameObject.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
-            if (conversant.gameObject != actor.gameObject) conversant.gameObject.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
-        }
+        void Tell(string message, object arg) => speaker.gameObject.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
 
         void Show()
         {
@@ -94,14 +90,14 @@ namespace PixelCrushers.DialogueSystem
             next = Time.time + DialogueManager.lineSeconds;
             if (line >= conversation.dialogueEntries.Count)
             {
-                Tell("OnConversationEnd", actor);
+                Tell("OnConversationEnd", speaker);
                 Destroy(this);
                 return;
             }
             var entry = conversation.dialogueEntries[line];
             Tell("OnConversationLine", new Subtitle
             {
-                speakerInfo = new CharacterInfo { transform = conversant },
+                speakerInfo = new CharacterInfo { transform = speaker },
                 formattedText = new FormattedText { text = entry.text }
             });
             entry.onExecute.Invoke();
@@ -117,7 +113,7 @@ namespace PixelCrushers.DialogueSystem
     public class ConversationTrigger : MonoBehaviour
     {
         public string conversation;
-        void OnEnable() => DialogueManager.StartConversation(conversation, transform, transform);
+        void OnEnable() => DialogueManager.StartConversation(conversation, transform);
     }
 
     /// <summary>A behaviour that scripts enable and disable.</summary>
