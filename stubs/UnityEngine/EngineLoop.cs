@@ -66,7 +66,7 @@ namespace UnityEngine
             if (Ended) return;
             Time.Advance();
             foreach (var m in Behaviours())
-                if (m.awoken && m.enabled && !m.started) { m.started = true; Call(m, "Start", null, false); }
+                if (m.awoken && m.enabled && !m.started) { m.started = true; Call(m, "Start", null); }
             Send("FixedUpdate");
             Physics.Step(Time.deltaTime);
             Send("Update");
@@ -89,14 +89,14 @@ namespace UnityEngine
         {
             if (!Ended && Time.frameCount == 0) Frame();
             if (Ended) return;
-            foreach (var m in Behaviours()) if (m.awoken && m.enabled) Call(m, "OnDisable", null, false);
+            foreach (var m in Behaviours()) if (m.awoken && m.enabled) Call(m, "OnDisable", null);
             PlayerPrefs.Save();
             Ended = true;
         }
 
         public static void Pause(bool paused)
         {
-            foreach (var m in Behaviours()) if (m.awoken) Call(m, "OnApplicationPause", paused, false);
+            foreach (var m in Behaviours()) if (m.awoken) Call(m, "OnApplicationPause", paused);
         }
 
         public static void SetGuiClick(string label) => guiClick = label;
@@ -107,12 +107,12 @@ namespace UnityEngine
         static void Send(string message)
         {
             foreach (var m in Behaviours())
-                if (m.started && m.enabled && m.gameObject.activeInHierarchy && !m.destroyed) Call(m, message, null, false);
+                if (m.started && m.enabled && m.gameObject.activeInHierarchy && !m.destroyed) Call(m, message, null);
         }
 
         /// <summary>Calls a script's message by name (private ones too), as Unity does; an exception is
         /// logged and the frame goes on.</summary>
-        internal static bool Call(MonoBehaviour m, string name, object arg, bool needArgMatch)
+        internal static bool Call(MonoBehaviour m, string name, object arg)
         {
             var key = (m.GetType(), name);
             if (!methods.TryGetValue(key, out var mi))
@@ -149,8 +149,8 @@ namespace UnityEngine
         {
             if (m.awoken || m.destroyed) return;
             m.awoken = true;
-            Call(m, "Awake", null, false);
-            if (m.enabled && m.gameObject.activeInHierarchy) Call(m, "OnEnable", null, false);
+            Call(m, "Awake", null);
+            if (m.enabled && m.gameObject.activeInHierarchy) Call(m, "OnEnable", null);
         }
 
         static void WakePending()
@@ -172,11 +172,11 @@ namespace UnityEngine
             foreach (var o in Tree(g))
                 foreach (var m in o.components.OfType<MonoBehaviour>().ToArray())
                 {
-                    if (was && m.awoken && m.enabled) Call(m, "OnDisable", null, false);
+                    if (was && m.awoken && m.enabled) Call(m, "OnDisable", null);
                     else if (!was && o.activeInHierarchy)
                     {
                         if (!m.awoken) Wake(m);
-                        else if (m.enabled) Call(m, "OnEnable", null, false);
+                        else if (m.enabled) Call(m, "OnEnable", null);
                     }
                 }
         }
@@ -184,7 +184,7 @@ namespace UnityEngine
         internal static void EnabledChanged(Behaviour b)
         {
             if (!(b is MonoBehaviour m) || !m.awoken || !m.gameObject.activeInHierarchy) return;
-            Call(m, m.enabled ? "OnEnable" : "OnDisable", null, false);
+            Call(m, m.enabled ? "OnEnable" : "OnDisable", null);
         }
 
         internal static void Destroy(Object o)
@@ -192,7 +192,7 @@ namespace UnityEngine
             if (o is Component c && !(o is Transform))
             {
                 c.gameObject.components.Remove(c);
-                if (c is MonoBehaviour m && m.awoken && m.enabled) Call(m, "OnDisable", null, false);
+                if (c is MonoBehaviour m && m.awoken && m.enabled) Call(m, "OnDisable", null);
                 c.destroyed = true;
             }
             else if (o is GameObject || o is Transform) toDestroy.Add(o is Transform t ? t.gameObject : o);
@@ -210,7 +210,7 @@ namespace UnityEngine
             if (g.destroyed) return;
             foreach (var o in Tree(g).ToArray())
                 foreach (var m in o.components.OfType<MonoBehaviour>().ToArray())
-                    if (m.awoken && m.enabled && o.activeInHierarchy) Call(m, "OnDisable", null, false);
+                    if (m.awoken && m.enabled && o.activeInHierarchy) Call(m, "OnDisable", null);
             foreach (var o in Tree(g).ToArray())
             {
                 o.destroyed = true;

@@ -97,7 +97,7 @@ namespace UnityEngine
         {
             bool found = false;
             foreach (var c in components.ToArray())
-                if (c is MonoBehaviour m && EngineLoop.Call(m, methodName, value, true)) found = true;
+                if (c is MonoBehaviour m && EngineLoop.Call(m, methodName, value)) found = true;
             if (!found && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver on " + name + "!");
         }

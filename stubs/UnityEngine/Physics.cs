@@ -203,7 +203,7 @@ namespace UnityEngine
             if (body && body.gameObject != self.gameObject) targets.Add(body.gameObject);
             foreach (var g in targets)
                 foreach (var m in g.components.OfType<MonoBehaviour>().ToArray())
-                    if (m.enabled && m.started) EngineLoop.Call(m, message, c, false);
+                    if (m.enabled && m.started) EngineLoop.Call(m, message, c);
         }
     }
 
