@@ -66,10 +66,7 @@ namespace Player
             control.monk = monk.transform;
             control.stepsToGo = 8;
             // The scene's own camera, behind and above the player's monk, following it.
-            var cam = Obj("Main Camera", null, 0, 2, -4);
-            cam.tag = "MainCamera";
-            cam.AddComponent<UnityEngine.Camera>();
-            var follow = cam.AddComponent<CameraFollow>();
+            var follow = MainCamera(null, 0, 2, -4).AddComponent<CameraFollow>();
             follow.target = monk.gameObject;
             follow.offset = new Vector3(0, 2, -3);
         }

@@ -99,6 +99,15 @@ namespace Player
             return b;
         }
 
+        /// <summary>A camera tagged MainCamera, the one Camera.main finds.</summary>
+        public static GameObject MainCamera(Transform parent = null, float x = 0, float y = 0, float z = 0)
+        {
+            var cam = Obj("Main Camera", parent, x, y, z);
+            cam.tag = "MainCamera";
+            cam.AddComponent<UnityEngine.Camera>();
+            return cam;
+        }
+
         public static Transform[] Places(string name, int count, float spread)
         {
             var parent = Obj(name).transform;

@@ -20,9 +20,7 @@ namespace Player
         [Scene("SceneTG")]
         static void TG()
         {
-            var cam = Obj("Main Camera", null, 0, 1, -5);
-            cam.tag = "MainCamera";
-            cam.AddComponent<UnityEngine.Camera>();
+            MainCamera(null, 0, 1, -5);
             Box(Obj("Ground", null, 0, -0.5f, 0), 20, 1, 20);
 
             // The pet, standing on the ground.

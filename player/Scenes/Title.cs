@@ -27,9 +27,7 @@ namespace Player
             var dolly = Add<cameraDolly>("CameraDolly").transform;
             var joint = Add<cameraJoint>("CameraJoint", dolly, 0, 7.22f, 0).transform;
             var pole = Add<cameraPole>("CameraPole", joint, 0, 0, -7.64f).transform;
-            var cam = Obj("Main Camera", pole);
-            cam.tag = "MainCamera";
-            cam.AddComponent<UnityEngine.Camera>();
+            var cam = MainCamera(pole);
             var move = cam.AddComponent<CamMove>();
             move.dolly = dolly; move.camJoint = joint; move.camPole = pole;
             move.speed = 1f; move.bounds = 5f;
