@@ -79,9 +79,7 @@ namespace Player
         /// <summary>A KeyCode name (Space, F2, L, LeftShift) or mouse0..mouse2.</summary>
         static void Key(string name, bool pressed)
         {
-            string n = name.Trim();
-            if (n.StartsWith("mouse", StringComparison.OrdinalIgnoreCase) && n.Length == 6) n = "Mouse" + n[5];
-            if (!Enum.TryParse(n, true, out KeyCode k)) throw new ArgumentException("unknown key " + name);
+            if (!Enum.TryParse(name.Trim(), true, out KeyCode k)) throw new ArgumentException("unknown key " + name);
             Input.SetKey(k, pressed);
         }
 
