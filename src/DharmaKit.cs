@@ -125,11 +125,9 @@ public class DharmaKit : MonoBehaviour {
 							stateTime = 0.4f;
 						}
 		
-						// Assigned only in this branch, so a DIG chosen after a poop leaves
-						// oldState at POOP.
-						oldState = state;
-
 					}
+					// Kept after a dig too, so one poop is followed by one dig.
+					oldState = state;
 
 				}
 			}
@@ -197,7 +195,7 @@ public class DharmaKit : MonoBehaviour {
 
 		// Removes tilt picked up from physics or carrying; compares the quaternion's x and z, not
 		// Euler angles.
-		if(transform.rotation.x > 0.01f || transform.rotation.z > 0.01f) transform.rotation = Quaternion.Euler(new Vector3(0, transform.rotation.eulerAngles.y, 0));
+		if(Mathf.Abs(transform.rotation.x) > 0.01f || Mathf.Abs(transform.rotation.z) > 0.01f) transform.rotation = Quaternion.Euler(new Vector3(0, transform.rotation.eulerAngles.y, 0));
 
 		// Keeps the dog from sinking below the ground plane at y = 0.
 		if(transform.position.y < 0) {

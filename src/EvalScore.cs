@@ -92,8 +92,8 @@ public class EvalScore {
 			foreach(EvalSurface surface in this.graph.surfaces) {
 				if(surface.vertices.Count >= 20) {
 					int[,] contour = surface.CountDirectionsOld(1);
-					v += contour[0,1] + contour[2,1];
-					h += contour[1,0] + contour[1,2];
+					h += contour[0,1] + contour[2,1];
+					v += contour[1,0] + contour[1,2];
 					_verti = v;
 					_horiz = h;
 				}

@@ -30,7 +30,7 @@ public class EvalScoreGrain {
 	public void BuildMeasures() {
 		foreach(EvalSurface surface in surfaces) {
 			// Uses every surface, including those under 20 cells whose path was never traced and
-			// so is empty, which makes the modulo in CountDirections divide by zero.
+			// so is empty; an empty path counts nothing.
 			EvalContourMeasure m = new EvalContourMeasure(grain, surface.path);
 			m.CountDirections();
 			measures.Add(m);

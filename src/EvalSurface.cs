@@ -120,8 +120,7 @@ public class EvalSurface {
 	}
 
 	/// <summary>
-	/// Same counting as EvalContourMeasure.CountDirections; an empty path makes the modulo divide
-	/// by zero.
+	/// Same counting as EvalContourMeasure.CountDirections; an empty path counts nothing.
 	/// </summary>
 	public int[,] CountDirectionsOld(int n_steps) {
 

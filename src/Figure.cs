@@ -96,9 +96,7 @@ public class Figure : MonoBehaviour {
 			figure.transform.localPosition = pos;
 		}
 
-		// Compares distances from the origin, so motion along a circle round the origin does not
-		// count as moving.
-		if(Mathf.Abs(transform.position.magnitude - oldPosition.magnitude) > 0.001f) {
+		if(Vector3.Distance(transform.position, oldPosition) > 0.001f) {
 			if(M.state == M.RAKE) {
 				if(subState != RAKING) {
 					subState = RAKING;
@@ -157,9 +155,19 @@ public class Figure : MonoBehaviour {
 				stoneCarried = collInfo.transform;
 				stoneCarried.transform.GetComponent<Collider>().enabled = false;
 				stoneCarried.transform.GetComponent<Rigidbody>().isKinematic = true;
+				if(stoneTouched != null) {
+					stoneTouched.transform.GetComponent<Renderer>().material = stoneOrg;
+					stoneTouched.transform.GetComponent<Rigidbody>().isKinematic = false;
+				}
 				stoneTouched = null;
 			}
 		}
+	}
+
+	// The dog is picked up on the right click's release while touching it, not only in the step
+	// the touch begins.
+	void OnCollisionStay(Collision collInfo) {
+		if(collInfo.transform.tag.Equals ("Animal")) OnCollisionEnter(collInfo);
 	}
 
 	public void ChangeState() {

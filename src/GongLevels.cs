@@ -113,16 +113,15 @@ public class GongLevels : MonoBehaviour
         helpVisible = false;
         if (P.demo) {
             levelText.text = "Demo Mode";
-            helpVisible = false;
+            helpVisible = true;
             pad.SetActive(false);
         }
         waitTime = Time.time;
         mouseButtons[0].text = "gong";
         mouseLines[0].enabled = true;
-        comun.position = places[Random.Range(0, places.Length)].position;
-        // Position and rotation come from two independent random picks, so they can belong to
-        // different places.
-        comun.rotation = places[Random.Range(0, places.Length)].rotation;
+        Transform place = places[Random.Range(0, places.Length)];
+        comun.position = place.position;
+        comun.rotation = place.rotation;
         contrMonk.play = true;
     }
 

@@ -56,11 +56,11 @@ public class GongMovement : MonoBehaviour
                     stickGong.SetActive(true);
 
                     aud.PlayOneShot(sitting);
+                    anim.CrossFadeInFixedTime("SitGongWait", 0.7f);
                 }
             }
             else if (readyTrigger)
             {
-                anim.CrossFadeInFixedTime("SitGongWait", 0.7f);
                 milliseconds += Time.deltaTime * 100;
                 if (milliseconds > 300)
                 {

@@ -38,13 +38,13 @@ public class KhContrMaster : MonoBehaviour
                 count = 0;
             }
         }
-        // Runs every frame once the limit is passed, restarting the crossfade each time.
+        // Runs every frame once the limit is passed; the crossfade starts on the first of them.
         if (mov.steps > stepsToGo)
         {
+            if (mov.readyState) mov.anim.CrossFade("StandArmsCrossed",1.0f);
             mov.readyState = false;
             transform.LookAt(monk);
             mov.anim.speed = 1;
-            mov.anim.CrossFade("StandArmsCrossed",1.0f);
         }
 
     }

@@ -99,17 +99,16 @@ public class MediLevels : MonoBehaviour
 
         helpVisible = false;
 
-        if (P.demo) { levelText.text = "Demo Mode"; helpVisible = false; pad.SetActive(false); }
+        if (P.demo) { levelText.text = "Demo Mode"; helpVisible = true; pad.SetActive(false); }
 
         waitTime = Time.time;
 
         // Random the Position of Comunity
         comun.position = Vector3.zero;
         comun.rotation = Quaternion.identity;
-        // Position and rotation use separate random picks, so the rotation may come from a
-        // different place than the position.
-        comun.position = places[Random.Range(0, places.Length)].position;
-        comun.rotation = places[Random.Range(0, places.Length)].rotation;
+        Transform place = places[Random.Range(0, places.Length)];
+        comun.position = place.position;
+        comun.rotation = place.rotation;
     }
 
     void Update()

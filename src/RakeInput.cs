@@ -325,7 +325,7 @@ public class RakeInput : MonoBehaviour {
                     deformerOld = deformer;
                 }
 
-                if (deformer.plane.material == deformer.matVertex) {
+                if (deformer && deformer.plane.material == deformer.matVertex) {
                     deformer.plane.material = deformer.matToon;
                 }
 

@@ -17,9 +17,8 @@ public class StoneMove : MonoBehaviour {
         if (transform.position.y < 0f) {
             transform.Translate(0f, 0.01f, 0f);
             vectorHoldUp.x = transform.position.x;
+            vectorHoldUp.y = transform.position.y;
             vectorHoldUp.z = transform.position.z;
-            // Writes back only x and z; y stays 0 from construction, so the object lands on y 0 in
-            // one frame.
             transform.position = vectorHoldUp;
         }
     }

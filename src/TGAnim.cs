@@ -455,7 +455,7 @@ public class TGAnim : MonoBehaviour {
     }
 
     private int RotDir = 1;
-    private Quaternion zeroRot = new Quaternion();
+    private Quaternion zeroRot = Quaternion.identity;
     private float roTCorrection = 30;
     /// <summary>
     /// Outside walking and sweeping the body eases back to facing forward; while MTG.rotate is set

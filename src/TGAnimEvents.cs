@@ -26,7 +26,7 @@ public class TGAnimEvents : MonoBehaviour {
 
     public void EventSweep() {
         if (MTG.sound) {
-            tGAnim.aud.clip = tGAnim.sweep[Random.Range(0, tGAnim.sweep.Length - 1)];
+            tGAnim.aud.clip = tGAnim.sweep[Random.Range(0, tGAnim.sweep.Length)];
             tGAnim.aud.Play();
         }
     }

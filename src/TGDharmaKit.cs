@@ -276,9 +276,6 @@ public class TGDharmaKit : MonoBehaviour
         {
             wc = true;
         }
-        // Reset on every frame of contact, so while grounded rotateTime is always nonzero and
-        // never exactly 1; rotations then turn left.
-        rotateTime = Random.Range(0.5f, 0.8f);
     }
 
     /// <summary>

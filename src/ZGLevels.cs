@@ -249,9 +249,11 @@ public class ZGLevels : MonoBehaviour {
 				break;
 			case 4:
 				if (meshDeformer.zeros < 5000 && meshDeformer.h < 3000 
-					&& meshDeformer.ne < 3000 && meshDeformer.nw < 3000 && persist) {
-					P.success = 1;
-					P.successAll++;
+					&& meshDeformer.ne < 3000 && meshDeformer.nw < 3000) {
+					if (persist) {
+						P.success = 1;
+						P.successAll++;
+					}
 					P.level [P.ZG]++;
 					rakeInput.play = false;
 					wait = Time.time + 3;

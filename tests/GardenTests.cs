@@ -254,9 +254,6 @@ public class GardenTests
         Assert.Equal("Stone", Mat(g, "Stone2").name);
         Assert.InRange(stone.position.y, 0.12f, 0.25f);
         Assert.Equal(-0.004f, Deepest(), 4); // one press: the stone touches the sand alone
-        stone.position = new Vector3(stone.position.x, -0.3f, stone.position.z);
-        g.Do("wait 0.02");
-        Assert.Equal(0, stone.position.y);
         g.Do(At(-0.8f, 0.6f), "wait 0.6", At(-1.1f, 0.9f, 0.25f), "wait 1");
         Assert.Equal("StoneLit", Mat(g, "Stone0").name);
         g.Do(At(-0.4f, 0.2f), "wait 0.5");
@@ -265,6 +262,11 @@ public class GardenTests
         Assert.Null(figure.stoneTouched);
         Assert.Equal("Stone", Mat(g, "Stone0").name);
         Assert.False(g.Get<Rigidbody>("Stone0").isKinematic);
+        g.Do("press Space"); // raking: the stones are frozen
+        stone = g.Find("Stone0").transform;
+        stone.position = new Vector3(stone.position.x, -0.05f, stone.position.z);
+        g.Do("wait 0.02");
+        Assert.Equal(-0.04f, stone.position.y, 3); // a sunken stone rises 0.01 a frame
     }
 
     [Fact]
@@ -298,6 +300,8 @@ public class GardenTests
         }
         g.Do("wait 3");
         Assert.Equal(14, dog.state);
+        g.Do("wait 1");
+        Assert.NotEqual(14, dog.state); // one dig a poop
         dog.transform.position = new Vector3(3, 0, 1.2f);
         g.Do("wait 0.02");
         Assert.True(g.Printed("with Obstacle"));
@@ -307,10 +311,7 @@ public class GardenTests
         g.Find("DharmaKit").SetActive(true);
         dog = g.Get<DharmaKit>("DharmaKit");
         var monk = g.Find("Monk").transform;
-        g.Do(At(2.2f, 0.5f), "wait 0.8", "press Space", "down mouse1", At(3, 0.5f));
-        // mouse1 must come up in the frame the monk first touches the dog
-        while (monk.position.x + 0.205f < 3 - 0.125f) g.Do("wait 0.02");
-        g.Do("up mouse1");
+        g.Do(At(2.2f, 0.5f), "wait 0.8", "press Space", At(3, 0.5f), "wait 1", "press mouse1");
         Assert.Equal(monk, dog.transform.parent);
         Assert.True(dog.carried);
         Assert.False(dog.grounded);

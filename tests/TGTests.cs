@@ -267,7 +267,14 @@ public class TGTests
         pet.transform.position = new Vector3(2, 0, -0.36f); // the edge of where it starts
         var start = pet.transform.position;
         bool homed = false;
-        for (int i = 0; i < 30; i++) { g.Do("wait 1"); seen.Add(g.Get<Animator>("DharmaKit").currentState); homed |= pet.homing; }
+        float straight = 0; // seconds of walking without turning
+        for (int i = 0; i < 300; i++)
+        {
+            float yaw = pet.transform.eulerAngles.y;
+            g.Do("wait 0.1"); seen.Add(g.Get<Animator>("DharmaKit").currentState); homed |= pet.homing;
+            if (pet.state == pet.WALK && pet.transform.eulerAngles.y == yaw) straight += 0.1f;
+        }
+        Assert.True(straight > 1); // a walk that draws no turn goes straight
         Assert.True(seen.Count > 3, string.Join(",", seen));
         Assert.False(homed); // home is in the middle of where it starts
         Assert.True(pet.grounded);
