@@ -16,18 +16,18 @@ public class CYTARIAEvaluation : MonoBehaviour
 	public Text rankBig;
 	public int rankTemp;
 
-	string temp = string.Empty;
+	string lastRank = string.Empty;
 	// Use this for initialization
 
 	void Start(){
 		rank.text = string.Empty;
 		rankTemp = P.successAll;
-		// Inclusive bound, so rank 0 Candidate is always listed; temp skips repeated names.
+		// Inclusive bound, so rank 0 Candidate is always listed; lastRank skips repeated names.
 		for(int i = 0; i <= rankTemp; i++){
 
-			if (!LevelNaming(i).ToString().Equals(temp.ToString())) {
+			if (!LevelNaming(i).Equals(lastRank)) {
 				rank.text += LevelNaming (i)+"\n";
-				temp = LevelNaming (i);
+				lastRank = LevelNaming (i);
 			}
 		}
 		rankBig.text = LevelNaming (rankTemp);

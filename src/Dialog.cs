@@ -209,8 +209,8 @@ public class Dialog : MonoBehaviour
         var done = false;
         while (!done)
         {
-            var tempStr = "Scrsht-CYTARIA-MasterDialogue-" + scrShtNr + ".png";
-            if (File.Exists(tempStr))
+            var fileName = "Scrsht-CYTARIA-MasterDialogue-" + scrShtNr + ".png";
+            if (File.Exists(fileName))
                 scrShtNr++;
             else
             {

@@ -11,8 +11,8 @@ public class Figure : MonoBehaviour {
 	public Transform rake;
 	public Transform stoneCarried;
 	public Transform stoneTouched;
-	private Vector3 v3;
-	private Vector3 v3stone;
+	private Vector3 rotRake;
+	private Vector3 rotStone;
 	private Vector3 pos;
 	private Vector3 posRake;
 	private Vector3 posStone;
@@ -30,8 +30,8 @@ public class Figure : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		v3 = new Vector3(0, 190, 0);
-		v3stone = new Vector3(0, 10, 0);
+		rotRake = new Vector3(0, 190, 0);
+		rotStone = new Vector3(0, 10, 0);
 		// Figure's local pose per mode; posStone is where a held object sits relative to this
 		// transform.
 		posRake = new Vector3(-0.05f, -0.1f, 1.1f);
@@ -89,10 +89,10 @@ public class Figure : MonoBehaviour {
 		}
 
 		if(M.state == M.RAKE) {
-			figure.transform.localEulerAngles = v3;
+			figure.transform.localEulerAngles = rotRake;
 			figure.transform.localPosition = posRake;
 		} else if(M.state == M.STONE) {
-			figure.transform.localEulerAngles = v3stone;
+			figure.transform.localEulerAngles = rotStone;
 			figure.transform.localPosition = pos;
 		}
 
@@ -123,9 +123,9 @@ public class Figure : MonoBehaviour {
 
 		// Faster movement speeds the animation, e.g. 0.005 units per frame gives speed 0.5; the
 		// threshold 0.1 means 0.001 units per frame.
-		float wait = (Vector3.Distance (transform.position, oldPosition))*100;
-		if(wait > 0.1f) {
-			animator.speed = wait;
+		float speed = (Vector3.Distance (transform.position, oldPosition))*100;
+		if(speed > 0.1f) {
+			animator.speed = speed;
 		} else {
 			animator.speed = 1;
 		}

@@ -213,8 +213,8 @@ public class GongLevels : MonoBehaviour
         var done = false;
         while (!done)
         {
-            var tempStr = "Scrsht-CYTARIA-Gong-" + scrShtNr + ".png";
-            if (File.Exists(tempStr))
+            var fileName = "Scrsht-CYTARIA-Gong-" + scrShtNr + ".png";
+            if (File.Exists(fileName))
                 scrShtNr++;
             else
             {

@@ -51,8 +51,8 @@ public class MedM : MonoBehaviour
     {
         while (true)
         {
-            string ivy = "Scrsht-CYTARIA-Zazen-" + scrShtNr + ".png";
-            if (System.IO.File.Exists(ivy)) scrShtNr++;
+            string fileName = "Scrsht-CYTARIA-Zazen-" + scrShtNr + ".png";
+            if (System.IO.File.Exists(fileName)) scrShtNr++;
             else { Debug.Log("ScrSht Nr set to: " + scrShtNr); break; }
         }
     }

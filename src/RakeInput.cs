@@ -238,7 +238,7 @@ public class RakeInput : MonoBehaviour {
                 if (M.state == M.RAKE) {
 
 
-                    HandleInpute1000();
+                    HandleInput();
 
                 }
 
@@ -311,7 +311,7 @@ public class RakeInput : MonoBehaviour {
     /// Presses one furrow per tine into the sand mesh under the pointer; does nothing unless play
     /// is set.
     /// </summary>
-    private void HandleInpute1000() {
+    private void HandleInput() {
         if (!play) {
             return;
         } 

@@ -454,12 +454,12 @@ public class TGAnim : MonoBehaviour {
         }
     }
 
-    private int RotDir = 1;
+    private int rotDir = 1;
     private Quaternion zeroRot = Quaternion.identity;
-    private float roTCorrection = 30;
+    private float rotCorrection = 30;
     /// <summary>
     /// Outside walking and sweeping the body eases back to facing forward; while MTG.rotate is set
-    /// the figure sways between roTCorrection degrees right and 330 degrees.
+    /// the figure sways between rotCorrection degrees right and 330 degrees.
     /// </summary>
     public void MoveControl() {
         if (state != STANDWALK && state != SWEEP && Mathf.Abs(Quaternion.Angle(transform.rotation, Quaternion.identity)) > 0.2f) {
@@ -468,21 +468,21 @@ public class TGAnim : MonoBehaviour {
         }
         if (MTG.rotate) {
             if (state == SWEEP) {
-                roTCorrection = 50;
+                rotCorrection = 50;
             }
             else {
-                roTCorrection = 30;
+                rotCorrection = 30;
             }
             // Sway speed falls with chi the same way as walk speed.
-            figure.Rotate(0.0f, 0.01f + (700 - MTG.stats[MTG.CHI]) * 0.0016f * RotDir, 0.0f);
+            figure.Rotate(0.0f, 0.01f + (700 - MTG.stats[MTG.CHI]) * 0.0016f * rotDir, 0.0f);
             if (figure.rotation.eulerAngles.y < 180f) {
-                if (figure.rotation.eulerAngles.y > roTCorrection && RotDir == 1) {
-                    RotDir = -1;
+                if (figure.rotation.eulerAngles.y > rotCorrection && rotDir == 1) {
+                    rotDir = -1;
                 }
             }
             else if (figure.rotation.eulerAngles.y >= 180f) {
-                if (figure.rotation.eulerAngles.y < 330f && RotDir == -1) {
-                    RotDir = 1;
+                if (figure.rotation.eulerAngles.y < 330f && rotDir == -1) {
+                    rotDir = 1;
                 }
             }
         }
