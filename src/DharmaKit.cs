@@ -7,10 +7,6 @@ using UnityEngine;
 public class DharmaKit : MonoBehaviour {
 
 	private Animator anim;
-	/// <summary>
-	/// State codes are also used as plain numbers elsewhere: POOP (10) bounds random rolls, SNARL
-	/// (13) caps a timer and POOP is compared with a collision layer.
-	/// </summary>
 	private const int   IDLE = 0,    SLEEPING = 1,  LAYING = 2,  SIT = 3,     WALK = 4, 
 						SHAKE = 5,   ROTATE = 6,    LOOKL = 7,   LOOKR = 8,   PEE = 9, 
 						POOP = 10,   PROWL = 11,    SAD = 12,    SNARL = 13,  DIG = 14,
@@ -58,7 +54,7 @@ public class DharmaKit : MonoBehaviour {
 				carried = true;
 				state = ATTACK;
 				// Random.Range(0, 10) gives 0..9, so values 5..9 (half the rolls) play Attack.
-				if(Random.Range(0, POOP) > 4) anim.CrossFadeInFixedTime("Attack", 0.5f);
+				if(Random.Range(0, 10) > 4) anim.CrossFadeInFixedTime("Attack", 0.5f);
 				else anim.CrossFadeInFixedTime("Shake", 0.5f);
 				stateTime = 2.0f;
 
@@ -95,7 +91,7 @@ public class DharmaKit : MonoBehaviour {
 							stateTime = Random.Range (5, 12);
 							// Values 8..9 of 0..9: a one-in-five chance the walk also turns for
 							// its whole duration.
-							if(Random.Range(0, POOP) > 7) rotateTime = stateTime;
+							if(Random.Range(0, 10) > 7) rotateTime = stateTime;
 						} else if(state == SHAKE) {
 							anim.CrossFadeInFixedTime ("Shake", 0.5f);
 							stateTime = Random.Range (1, 2);
@@ -139,7 +135,7 @@ public class DharmaKit : MonoBehaviour {
 			if(state == ATTACK){
 				transform.rotation = Quaternion.identity;
 				if(stateTime < 0) {
-					if(Random.Range(0, POOP) > 4) {
+					if(Random.Range(0, 10) > 4) {
 						state = LAYING;
 						anim.CrossFadeInFixedTime("Laying", 0.5f);
 					} else {
@@ -210,10 +206,10 @@ public class DharmaKit : MonoBehaviour {
 	void OnCollisionEnter (Collision coll) {
 		// Layer 10 is the layer number that triggers backing off and turning; ROTATE runs for
 		// 7..12 s.
-		if(coll.gameObject.layer == POOP) {
+		if(coll.gameObject.layer == 10) {
 			transform.Translate(0, 0, -5 * force * Time.deltaTime);
 			Debug.Log ("with Obstacle");
-			stateTime = Random.Range (7, SNARL);
+			stateTime = Random.Range (7, 13);
 			// Yields 1 or 2, choosing one of the two turn directions.
 			rotateTime = Random.Range(1, 3);
 			state = ROTATE;

@@ -151,8 +151,8 @@ public class TGAnim : MonoBehaviour {
                 else if (!standing) {
                     // Values 4 to 7 fall back to SITARMSCROSSED, so SITLOOK is never picked here.
                     state = Random.Range(0, 8);
-                    if (state > 3) {
-                        state = 0;
+                    if (state > SITLOOKNOD) {
+                        state = SITARMSCROSSED;
                     }
                 }
 

@@ -22,25 +22,24 @@ public class TGButtonEat : MonoBehaviour {
                 if (MTG.stats[MTG.HEALTH] < 0) MTG.stats[MTG.HEALTH] = 0;
                 MTG.stats[MTG.HEALTH] += 60;
                 UpdateLastMeal();
-                anim.state = 0;
+                anim.state = TGAnim.EAT;
             } else if (MTG.stats[MTG.OVEREATEN] <= 120) {
                 if (MTG.stats[MTG.KARMA] < 0) MTG.stats[MTG.KARMA] = 0;
                 if (MTG.stats[MTG.OVEREATEN] <= 0) {
                     MTG.stats[MTG.KARMA] += 60;
                     MTG.stats[MTG.CHI] -= 60;
-                    // 12 is SITNOEAT, 0 is EAT, 30 is NO in TGAnim.
-                    anim.state = 12;
+                    anim.state = TGAnim.SITNOEAT;
                 } else {
                     MTG.stats[MTG.KARMA] += 60;
                     MTG.stats[MTG.HEALTH] -= 60;
                     MTG.stats[MTG.HUNGERABS] += 0.1f;
-                    anim.state = 12;
+                    anim.state = TGAnim.SITNOEAT;
                 }
                 // Each extra meal adds 120, so the second overeating pushes past the limit.
                 MTG.stats[MTG.OVEREATEN] += 120;
                 UpdateLastMeal();
             } else {
-                anim.state = 30;
+                anim.state = TGAnim.NO;
             }
             anim.changeState = true;
             anim.standTransition = false;

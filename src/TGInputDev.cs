@@ -52,10 +52,10 @@ public class TGInputDev : MonoBehaviour
                 break;
 
             case "pmLeaves":
-                // The loop clears index 10 three times; the effect is a single reset of that stat.
+                // The loop clears the leaves three times; the effect is a single reset of that stat.
                 for (int i = 0; i < 3; i++)
                 {
-                    MTG.stats[10] = 0;
+                    MTG.stats[MTG.LEAVES] = 0;
                 }
                 break;
 

@@ -297,14 +297,14 @@ public class TGSaving : MonoBehaviour
     {
         if (Input.GetKeyUp("r"))
         {
-            // Clears indices 0..9, redrawing after each one; index 10 is cleared after.
+            // Clears indices 0..9, redrawing after each one; the leaves are cleared after.
             for (int i = 0; i < 10; i++)
             {
                 MTG.stats[i] = 0;
                 tGStats.UpdateStats();
                 UpdateLevel();
             }
-            MTG.stats[10] = 0;
+            MTG.stats[MTG.LEAVES] = 0;
         }
     }
 

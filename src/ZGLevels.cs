@@ -298,7 +298,7 @@ public class ZGLevels : MonoBehaviour {
 	/// </summary>
 	public void LevelBreak() {
 		if (persist) {
-			P.level [1]++;
+			P.level [P.ZG]++;
 		}
 		rakeInput.play = false;
 		wait = Time.time + 2;
