@@ -47,7 +47,7 @@ public class Animate : MonoBehaviour
                 if (broom.gameObject.activeSelf) broom.gameObject.SetActive(false);
                 // Walking zeroes the figure offset that sweeping sets, so the figure returns to
                 // the root.
-                figure.localPosition = -Vector3.zero;
+                figure.localPosition = Vector3.zero;
                 figure.localRotation = Quaternion.identity;
                 // Picking up while walking is allowed, but dropping only happens when standing
                 // still.
@@ -87,7 +87,7 @@ public class Animate : MonoBehaviour
             if (M.state == M.WALK) {
                 if (subState != STANDING) { subState = STANDING; animator.speed = 1; animator.CrossFadeInFixedTime("SweepStand", 0.5f); }
                 if (broom.gameObject.activeSelf) broom.gameObject.SetActive(false);
-                figure.localPosition = -Vector3.zero;
+                figure.localPosition = Vector3.zero;
                 figure.localRotation = Quaternion.identity;
                 if (holding) {
                     // While standing still the held shovel is placed each frame in front of the

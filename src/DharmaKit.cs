@@ -169,8 +169,7 @@ public class DharmaKit : MonoBehaviour {
 					// straight ahead.
 					if(rotateTime != 0) { 
 						if(homing) {
-							Vector3 p = new Vector3(0,0,0);
-							p = Vector3.RotateTowards(transform.rotation.eulerAngles, home.rotation.eulerAngles, 1 * Time.deltaTime, 0);
+							Vector3 p = Vector3.RotateTowards(transform.rotation.eulerAngles, home.rotation.eulerAngles, 1 * Time.deltaTime, 0);
 							transform.Rotate(0, (p.y - transform.rotation.y) * Time.deltaTime, 0);
 							Vector3 dir = (home.position - transform.position).normalized;
 							float direction = Vector3.Dot(dir, transform.forward);

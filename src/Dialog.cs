@@ -206,8 +206,7 @@ public class Dialog : MonoBehaviour
     /// </summary>
     void CheckScrshtNr()
     {
-        var done = false;
-        while (!done)
+        while (true)
         {
             var fileName = "Scrsht-CYTARIA-MasterDialogue-" + scrShtNr + ".png";
             if (File.Exists(fileName))

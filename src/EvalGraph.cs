@@ -172,7 +172,7 @@ public class EvalGraph {
 		   && point.y >= 0 && point.y < this.sideY) {
 			// Cells outside the grid count as outside every surface, which lets edge tracing step
 			// off the border.
-			result = this.signs[point.x, point.y] == surface.surface_id ? true : false;
+			result = this.signs[point.x, point.y] == surface.surface_id;
 		}
 		return result;
 	}

@@ -49,22 +49,17 @@ public class EvalScore {
 		EvalScoreGrain scoregrain = new EvalScoreGrain(graph.surfaces, 2);
 		scoregrain.Build();
 
-		int hold;
 		// In the grain-2 fold, [4,0] is an x offset of 2 with no y, [2,2] a y offset of 2, [3,1]
 		// and [1,1] the two diagonals.
-		h = hold = scoregrain.folded_directions[4, 0];
-		int min_h = hold;
-		v = hold = scoregrain.folded_directions[2, 2];
-		int max_v = hold;
-		ne = hold = scoregrain.folded_directions[3, 1];
-		int max_ne = hold;
-		nw = hold = scoregrain.folded_directions[1, 1];
-		int max_nw = hold;
+		h = scoregrain.folded_directions[4, 0];
+		v = scoregrain.folded_directions[2, 2];
+		ne = scoregrain.folded_directions[3, 1];
+		nw = scoregrain.folded_directions[1, 1];
 
-		Debug.Log ("Vertical: " + max_v);
-		Debug.Log ("Horizont: " + min_h);
-		Debug.Log ("N - East: " + max_ne);
-		Debug.Log ("N - West: " + max_nw);
+		Debug.Log ("Vertical: " + v);
+		Debug.Log ("Horizont: " + h);
+		Debug.Log ("N - East: " + ne);
+		Debug.Log ("N - West: " + nw);
 
 	}
 

@@ -113,8 +113,7 @@ public class EvalSurface {
 
 	public int[,] EvalPath(int steps) {
 
-		int[,] contours = CountDirectionsOld(steps);
-		return contours;
+		return CountDirectionsOld(steps);
 
 
 	}

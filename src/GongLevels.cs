@@ -210,8 +210,7 @@ public class GongLevels : MonoBehaviour
     }
     void CheckScrshtNr()
     {
-        var done = false;
-        while (!done)
+        while (true)
         {
             var fileName = "Scrsht-CYTARIA-Gong-" + scrShtNr + ".png";
             if (File.Exists(fileName))

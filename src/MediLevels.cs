@@ -23,7 +23,7 @@ public class MediLevels : MonoBehaviour
     {
         // With only this scene open, the camera scene is added on top; on a reload with both
         // scenes present it is not loaded again.
-        if ((SceneManager.sceneCount) == 1) SceneManager.LoadScene("Japanese Temple Scene Camera", LoadSceneMode.Additive);
+        if (SceneManager.sceneCount == 1) SceneManager.LoadScene("Japanese Temple Scene Camera", LoadSceneMode.Additive);
     }
 
     void Start()
@@ -93,7 +93,7 @@ public class MediLevels : MonoBehaviour
         if (countTo > 0)
         {
             Debug.Log(countTo);
-            levelGoal = levelGoal.ToString() + "\nReset Breath Count on " + countTo.ToString();
+            levelGoal = levelGoal + "\nReset Breath Count on " + countTo.ToString();
             levelText.text = levelGoal;
         }
 

@@ -10,14 +10,10 @@ public class MediMovement : MonoBehaviour
     public AudioSource aud; public AudioClip sitting;
     public int state;
     public Transform seat;
-    private Vector3 nul;
-    private Quaternion nulQ;
     public GameObject[] skirt;
 
     void Start()
     {
-        nul = Vector3.zero;
-        nulQ = Quaternion.identity;
         aud = GetComponent<AudioSource>();
     }
 
@@ -25,8 +21,8 @@ public class MediMovement : MonoBehaviour
     {
         // The figure's local offset is reset every frame so animation cannot drift it away from
         // this transform.
-        figure.localPosition = nul;
-        figure.localRotation = nulQ;
+        figure.localPosition = Vector3.zero;
+        figure.localRotation = Quaternion.identity;
 
         if (readyState == false)
         {

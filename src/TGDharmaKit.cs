@@ -214,8 +214,7 @@ public class TGDharmaKit : MonoBehaviour
                 {
                     if (homing)
                     {
-                        Vector3 newDir = new Vector3(0, 0, 0);
-                        newDir = Vector3.RotateTowards(transform.rotation.eulerAngles, home.rotation.eulerAngles, 1f * Time.deltaTime, 0);
+                        Vector3 newDir = Vector3.RotateTowards(transform.rotation.eulerAngles, home.rotation.eulerAngles, 1f * Time.deltaTime, 0);
                         // Turns by the difference from the quaternion's y component, not the Euler
                         // angle, so the turn rate is uneven; the dot check below ends homing.
                         transform.Rotate(0, (newDir.y - transform.rotation.y) * Time.deltaTime, 0);

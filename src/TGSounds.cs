@@ -35,7 +35,7 @@ public class TGSounds : MonoBehaviour
                 // throws.
                 aud.clip = morning[UnityEngine.Random.Range(0, morning.Length)];
                 aud.Play();
-                Debug.Log((aud.clip).ToString());
+                Debug.Log(aud.clip.ToString());
             }
             else if (now.Hour >= 7 && now.Hour < 23)
             {
